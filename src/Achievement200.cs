@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Counts Progress calls; completes once the count reaches 10.
+/// </summary>
+public class Achievement200 : BaseAchievement
+{
+	public override void Init()
+	{
+		m_count = 0;
+		m_curProgress = 0f;
+		m_maxProgress = 10f;
+	}
+
+	public override void Update()
+	{
+		m_curProgress = m_count;
+		if (m_curProgress >= m_maxProgress)
+		{
+			m_completed = true;
+		}
+	}
+
+	/// <summary>
+	/// Nothing here stops repeated calls from counting again.
+	/// </summary>
+	public static void Progress()
+	{
+		m_count++;
+	}
+
+	private static int m_count = 0;
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Counts Progress calls; completes once the count reaches 4.
+/// </summary>
+public class Achievement207 : BaseAchievement
+{
+	public override void Init()
+	{
+		m_curProgress = 0f;
+		m_maxProgress = 4f;
+		m_count = 0;
+	}
+
+	public override void Update()
+	{
+		m_curProgress = m_count;
+		if (m_curProgress >= m_maxProgress)
+		{
+			m_completed = true;
+		}
+	}
+
+	public static void Progress()
+	{
+		m_count++;
+	}
+
+	private static int m_count = 0;
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Counts Progress calls; completes once the count reaches 100.
+/// </summary>
+public class Achievement216 : BaseAchievement
+{
+	public override void Init()
+	{
+		m_curProgress = 0f;
+		m_maxProgress = 100f;
+		m_count = 0;
+	}
+
+	public override void Update()
+	{
+		m_curProgress = m_count;
+		if (m_curProgress >= m_maxProgress)
+		{
+			m_completed = true;
+		}
+	}
+
+	/// <summary>
+	/// Nothing here stops repeated calls from counting again.
+	/// </summary>
+	public static void Progress()
+	{
+		m_count++;
+	}
+
+	private static int m_count = 0;
+}
