@@ -1,0 +1,35 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The base panel that stays on screen in every mode: the upgrades and achievements buttons.
+/// </summary>
+public class BaseGUI : MonoBehaviour
+{
+    private Animator m_upgradesAnim;
+
+    public void Init()
+    {
+        m_upgradesAnim = transform.Find("upgrades").GetComponent<Animator>();
+    }
+
+    public void StartUpgradesBlink()
+    {
+        m_upgradesAnim.SetBool("blink", true);
+    }
+
+    public void StopUpgradesBlink()
+    {
+        m_upgradesAnim.SetBool("blink", false);
+    }
+
+    public void ResetAchievements()
+    {
+        throw new NotImplementedException("Issue 5");
+    }
+
+    public void StartGame()
+    {
+        throw new NotImplementedException("Issue 3");
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A fake minigun, counted by Achievement173.
+/// </summary>
+public class MiniganFake
+{
+}

@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// A detached audio source that removes itself after its time.
+/// </summary>
+public class SelfDestroyAudioSource : MonoBehaviour
+{
+    public void Init(float lifeTime)
+    {
+        throw new NotImplementedException("Issue 9");
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The ragdoll skins.
+/// </summary>
+public enum SkinEnum
+{
+    Default,
+    Zombi
+}
