@@ -12,6 +12,7 @@ public static class Scene
     public static GUIManager Load(int mode = GameMode.MODE.LAB, string deviceModel = "PC")
     {
         Host.Reset();
+        Application.persistentDataPath = System.IO.Directory.CreateTempSubdirectory("game-test").FullName;
         SystemInfo.deviceModel = deviceModel;
         GUIManager.IS_IPAD = false;
         LabScene.Build(mode);
