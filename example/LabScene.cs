@@ -21,7 +21,11 @@ public static class LabScene
         camera.transform.position = new Vector3(0f, 0f, -10f);
 
         GameObject managers = new GameObject("Managers", typeof(MyInputManager), typeof(TeleportManager), typeof(SkinManager));
-        new GameObject("PlacementGrid", typeof(PlacementGrid));
+        GameObject grid = new GameObject("PlacementGrid", typeof(PlacementGrid));
+        GameObject zones = new GameObject("zones");
+        zones.transform.SetParent(grid.transform);
+        new GameObject("center").transform.SetParent(zones.transform);
+        zones.SetActive(false);
         new GameObject("DecalManager", typeof(DecalManager));
         new GameObject("MaskManager", typeof(MaskManager));
         BuildWalls();
@@ -31,44 +35,48 @@ public static class LabScene
         new GameObject("Game", typeof(Game));
     }
 
+    /// <summary>
+    /// The room's floor, ceiling and walls: four colliders on one object, as the teleport expects.
+    /// </summary>
     private static void BuildWalls()
     {
         GameObject walls = new GameObject("walls");
-        Wall(walls, "floor", new Vector3(0f, -5f, 0f), new Vector2(20f, 1f));
-        Wall(walls, "ceiling", new Vector3(0f, 5f, 0f), new Vector2(20f, 1f));
-        Wall(walls, "wall_left", new Vector3(-9f, 0f, 0f), new Vector2(1f, 10f));
-        Wall(walls, "wall_right", new Vector3(9f, 0f, 0f), new Vector2(1f, 10f));
+        walls.tag = "walls";
+        Wall(walls, new Vector2(0f, -5.5f), new Vector2(20f, 1f));
+        Wall(walls, new Vector2(0f, 5.5f), new Vector2(20f, 1f));
+        Wall(walls, new Vector2(-9.5f, 0f), new Vector2(1f, 10f));
+        Wall(walls, new Vector2(9.5f, 0f), new Vector2(1f, 10f));
     }
 
-    private static void Wall(GameObject walls, string name, Vector3 position, Vector2 size)
+    private static void Wall(GameObject walls, Vector2 offset, Vector2 size)
     {
-        GameObject wall = new GameObject(name, typeof(BoxCollider2D));
-        wall.transform.SetParent(walls.transform);
-        wall.transform.position = position;
-        wall.GetComponent<BoxCollider2D>().size = size;
-        wall.tag = "Wall";
+        BoxCollider2D wall = walls.AddComponent<BoxCollider2D>();
+        wall.offset = offset;
+        wall.size = size;
     }
 
     private static void BuildRagdoll()
     {
-        GameObject ragdoll = new GameObject("Ragdoll", typeof(Ragdoll));
+        GameObject ragdoll = new GameObject("Ragdoll");
         string[] parts = { "Head", "Neck", "Breast", "GUT_01", "GUT_02", "GUT_03", "GUT_04", "Fallen_01", "Fallen_02", "R_LEG_01", "R_LEG_02", "R_LEG_03" };
         for (int i = 0; i < parts.Length; i++)
         {
             GameObject part = new GameObject(parts[i]);
+            part.tag = "Player";
             part.transform.SetParent(ragdoll.transform);
             part.transform.position = new Vector3(0f, 2f - i * 0.35f, 0f);
             part.AddComponent<Rigidbody2D>();
             part.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.35f);
-            part.AddComponent<RagdollPart>();
+            Host.SetField(part.AddComponent<RagdollPart>(), "m_partType", (RagdollPart.PartType)(i + 1));
         }
+        ragdoll.AddComponent<Ragdoll>();
     }
 
     private static void BuildCanvas()
     {
         GameObject canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas));
 
-        Node(canvas, "DamageGUI", typeof(DamageGUI), typeof(DamageGUICotrollerInput));
+        Node(Node(canvas, "DamageGUI", typeof(DamageGUI), typeof(DamageGUICotrollerInput)), "total", typeof(Text));
 
         GameObject achievements = Node(canvas, "TotalAchievementsProgress_holder");
         Node(achievements, "TotalAchievementsProgress_pc");
@@ -119,7 +127,7 @@ public static class LabScene
         Node(health, "b_RagdollDamage_ios", typeof(Button));
         Node(health, "health", typeof(Text));
 
-        Node(canvas, "combo", typeof(Combo));
+        Node(Node(canvas, "combo", typeof(Combo)), "Text", typeof(Text)).SetActive(false);
         Node(Node(canvas, "weapon_price"), "Text", typeof(Text));
         Node(canvas, "normal_grid");
         Node(canvas, "tiles_grid");

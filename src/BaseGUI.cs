@@ -30,6 +30,6 @@ public class BaseGUI : MonoBehaviour
 
     public void StartGame()
     {
-        throw new NotImplementedException("Issue 3");
+        Game.instance.StartPlayMode();
     }
 }

@@ -1,176 +1,309 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// The common base of the weapons placed on the grid: level, ammo, states, attack and outline.
+/// In play mode a weapon that follows the ragdoll aims at the nearest live part within m_range
+/// (none for the weapons whose prefab gives no range) and shoots; after an attack it reloads for
+/// m_attackDelay seconds and is on again.
 /// </summary>
 public class BaseWeapon : MonoBehaviour
 {
     public int m_lvl;
     public int m_ammo;
-    public int m_maxAmmo;
+    public int m_maxAmmo = 10;
 
     protected GameObject m_weaponObj;
     protected AttackEnded m_attackEnded;
     protected GridElement m_gridElement;
     protected PlacementGrid m_grid;
-    protected int m_state;
+    protected int m_state = STATE_OFF;
     protected float m_damage;
-    protected float m_baseDamage;
+    [SerializeField]
+    protected float m_baseDamage = 10f;
     protected Vector3 m_lastAim;
     protected AudioSource _audioSource;
-    protected float m_maxAmmoMultipler;
-    protected bool m_needFollowRagdollParts;
+    protected float m_maxAmmoMultipler = 1f;
+    protected bool m_needFollowRagdollParts = true;
     protected Ragdoll m_ragdoll;
     protected List<RagdollPart> m_ragdollParts;
-    protected string m_progressorLayer;
+    protected string m_progressorLayer = "Weapons";
     protected int m_progressorOrderInLayer;
     protected bool m_isInMouse;
     protected bool m_isDungeon;
-    protected float m_attackDelay;
+    [SerializeField]
+    protected float m_attackDelay = 1f;
+    [SerializeField]
+    protected float m_range = 0f;
     protected GameObject m_objForOutline;
 
-    protected const int STATE_ON = 1;
+    /// <summary>
+    /// Off in building mode; on, reloading after an attack, holding the ragdoll, or hidden once
+    /// the ammo has run out.
+    /// </summary>
+    protected const int STATE_OFF = 0;
+    protected const int STATE_RELOAD = 2;
+    protected const int STATE_ON = 3;
     protected const int STATE_HOLD = 4;
+    protected const int STATE_HIDDEN = 8;
+
+    private int m_startMaxAmmo;
+    private float m_reloadTime = 0f;
 
     public bool isDungeon
     {
-        get { throw new NotImplementedException("Issue 3"); }
+        get { return m_isDungeon; }
     }
 
+    /// <summary>
+    /// Finds the weapon's grid element, the grid and the ragdoll, then sets up the level the
+    /// upgrades give this weapon: its damage and its ammo, the prefab's ammo times the level's
+    /// multiplier.
+    /// </summary>
     protected virtual void Start()
     {
-        throw new NotImplementedException("Issue 3");
+        m_gridElement = GetComponent<GridElement>();
+        m_grid = GameObject.Find("PlacementGrid").GetComponent<PlacementGrid>();
+        m_ragdoll = GameObject.Find("Ragdoll").GetComponent<Ragdoll>();
+        m_ragdollParts = m_ragdoll.allPart;
+        _audioSource = GetComponent<AudioSource>();
+        m_isDungeon = !m_grid.IsWeapoinIdLab(GetWeaponType());
+        Transform outline = transform.Find("outline");
+        if (outline != null)
+            m_objForOutline = outline.gameObject;
+
+        m_damage = m_baseDamage;
+        m_startMaxAmmo = m_maxAmmo;
+        UpgradesGUI upgrades = GameMode.IsDungeonMode() ? GUIManager.instance.GetDungeonUpgradesGUI() : GUIManager.instance.GetUpgradesGUI();
+        InitLevel(upgrades.GetWeaponLevel(GetWeaponType()));
+        m_maxAmmo = (int)(m_startMaxAmmo * m_maxAmmoMultipler);
+        m_ammo = m_maxAmmo;
     }
 
+    /// <summary>
+    /// The weapons' per-frame work; aiming and reloading run in FixedUpdate.
+    /// </summary>
     protected virtual void Update()
     {
-        throw new NotImplementedException("Issue 3");
     }
 
     protected virtual void FixedUpdate()
     {
-        throw new NotImplementedException("Issue 3");
+        if (Game.state != "play")
+            return;
+
+        if (m_state == STATE_RELOAD)
+        {
+            m_reloadTime += Time.fixedDeltaTime;
+            if (m_reloadTime >= m_attackDelay)
+                ChangeState(STATE_ON);
+        }
+
+        if (m_state == STATE_ON && m_needFollowRagdollParts)
+        {
+            float distance;
+            RagdollPart part = FindNearestPart(out distance);
+            if (part != null)
+            {
+                m_lastAim = (part.GetPosition() - transform.position).normalized;
+                OnShot(part, distance);
+            }
+        }
+    }
+
+    private RagdollPart FindNearestPart(out float distance)
+    {
+        RagdollPart nearest = null;
+        distance = m_range;
+        foreach (RagdollPart part in m_ragdollParts)
+        {
+            float d = Vector3.Distance(part.GetPosition(), transform.position);
+            if (!part.isDead && d <= distance)
+            {
+                nearest = part;
+                distance = d;
+            }
+        }
+        return nearest;
     }
 
     public virtual void InitLevel(int lvl)
     {
-        throw new NotImplementedException("Issue 3");
+        m_lvl = lvl;
     }
 
+    /// <summary>
+    /// A round starts: full ammo, and the weapon is on.
+    /// </summary>
     public virtual void PlayMode()
     {
-        throw new NotImplementedException("Issue 3");
+        m_ammo = m_maxAmmo;
+        ResetForPlayMode();
+        ChangeState(STATE_ON);
     }
 
+    /// <summary>
+    /// Back to building: the weapon is off with full ammo, and its own round state is reset.
+    /// </summary>
     public virtual void BuildingMode()
     {
-        throw new NotImplementedException("Issue 3");
+        ChangeState(STATE_OFF);
+        m_ammo = m_maxAmmo;
+        ResetForBuildingMode();
     }
 
+    /// <summary>
+    /// The round ends in a fatality: the weapon stops attacking.
+    /// </summary>
     public virtual void FatalityWaitMode()
     {
-        throw new NotImplementedException("Issue 3");
+        ChangeState(STATE_OFF);
     }
 
+    /// <summary>
+    /// Placed on the grid: the placement zones shown while dragging are hidden.
+    /// </summary>
     public virtual void Place()
     {
-        throw new NotImplementedException("Issue 3");
+        m_grid.SetZonesVisible(false);
     }
 
+    /// <summary>
+    /// Spends one ammo and damages the part, pushed along the last aim. An empty weapon hides.
+    /// </summary>
     protected virtual void Attack(RagdollPart _part, float distance = 0)
     {
-        throw new NotImplementedException("Issue 3");
+        m_ammo--;
+        m_ragdoll.DealDamage(_part.GetPartType(), m_damage, GetWeaponType(), m_lastAim, false, gameObject);
+        if (m_ammo <= 0)
+            HideWeapon();
     }
 
+    /// <summary>
+    /// A shot at a part in range attacks it, and the weapon reloads unless the shot emptied it;
+    /// with no ammo left the weapon hides instead.
+    /// </summary>
     protected virtual void OnShot(RagdollPart _part, float distance)
     {
-        throw new NotImplementedException("Issue 3");
+        if (m_ammo <= 0)
+        {
+            HideWeapon();
+            return;
+        }
+        Attack(_part, distance);
+        if (m_state != STATE_HIDDEN)
+            ChangeState(STATE_RELOAD);
     }
 
-    protected virtual void ResetForBuildingMode()
-    {
-        throw new NotImplementedException("Issue 3");
-    }
-
+    /// <summary>
+    /// The weapon's own state for a new round, on top of the ammo and state PlayMode sets.
+    /// </summary>
     protected virtual void ResetForPlayMode()
     {
-        throw new NotImplementedException("Issue 3");
+    }
+
+    /// <summary>
+    /// The weapon's own state for building, on top of the ammo and state BuildingMode sets.
+    /// </summary>
+    protected virtual void ResetForBuildingMode()
+    {
     }
 
     protected virtual void HideWeapon()
     {
-        throw new NotImplementedException("Issue 3");
+        ChangeState(STATE_HIDDEN);
     }
 
     public virtual void SetProgressorColorMoreAmmo()
     {
-        throw new NotImplementedException("Issue 3");
+        SimpleProgressor progressor = GetComponentInChildren<SimpleProgressor>(true);
+        if (progressor != null)
+            progressor.SetBarColorMoreAmmo();
     }
 
     public virtual void SetProgressorColorGreen()
     {
-        throw new NotImplementedException("Issue 3");
+        SimpleProgressor progressor = GetComponentInChildren<SimpleProgressor>(true);
+        if (progressor != null)
+            progressor.SetGreenBarColor();
     }
 
+    /// <summary>
+    /// Draws the ammo bar on another sorting layer, e.g. over everything while the weapon is
+    /// dragged.
+    /// </summary>
     public virtual void SetProgressorLayer(string _layerName)
     {
-        throw new NotImplementedException("Issue 3");
+        SimpleProgressor progressor = GetComponentInChildren<SimpleProgressor>(true);
+        if (progressor == null)
+            return;
+        foreach (SpriteRenderer sprite in progressor.GetComponentsInChildren<SpriteRenderer>(true))
+            sprite.sortingLayerName = _layerName;
     }
 
     public virtual void ResetProgressorLayer()
     {
-        throw new NotImplementedException("Issue 3");
+        SetProgressorLayer(m_progressorLayer);
     }
 
+    /// <summary>
+    /// A selected weapon shows its outline.
+    /// </summary>
     public virtual void Selected()
     {
-        throw new NotImplementedException("Issue 3");
+        if (m_objForOutline != null)
+            m_objForOutline.SetActive(true);
     }
 
     public virtual void Deselected()
     {
-        throw new NotImplementedException("Issue 3");
+        if (m_objForOutline != null)
+            m_objForOutline.SetActive(false);
     }
 
     public void ChangeState(int state)
     {
-        throw new NotImplementedException("Issue 3");
+        m_state = state;
+        m_reloadTime = 0f;
     }
 
     public void SetCurrAmmo(int ammo)
     {
-        throw new NotImplementedException("Issue 3");
+        m_ammo = ammo;
     }
 
     public int GetState()
     {
-        throw new NotImplementedException("Issue 3");
+        return m_state;
     }
 
     public int GetWeaponType()
     {
-        throw new NotImplementedException("Issue 3");
+        return GetComponent<GridElement>().GetWeaponType();
     }
 
     public GameObject GetOutlineObject()
     {
-        throw new NotImplementedException("Issue 3");
+        return m_objForOutline;
     }
 
+    /// <summary>
+    /// Moves the outline object to the layer the outline camera renders.
+    /// </summary>
     public void ConfigOutline()
     {
-        throw new NotImplementedException("Issue 3");
+        SetLayerRecursively(m_objForOutline, "Outline");
     }
 
     public void ResetOutline()
     {
-        throw new NotImplementedException("Issue 3");
+        SetLayerRecursively(m_objForOutline, LayerMask.LayerToName(gameObject.layer));
     }
 
     public static void SetLayerRecursively(GameObject obj, string layer)
     {
-        throw new NotImplementedException("Issue 3");
+        obj.layer = LayerMask.NameToLayer(layer);
+        for (int i = 0; i < obj.transform.childCount; i++)
+            SetLayerRecursively(obj.transform.GetChild(i).gameObject, layer);
     }
 }

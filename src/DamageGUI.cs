@@ -1,18 +1,18 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// The damage statistics panel.
+/// The damage statistics panel: the damage dealt to the ragdoll this round.
 /// </summary>
 public class DamageGUI : MonoBehaviour
 {
     public void UpdateStats()
     {
-        throw new NotImplementedException("Issue 4");
+        transform.Find("total").GetComponent<Text>().text = ((int)Game.instance.GetRagdoll().totalDamage).ToString();
     }
 
     public void InitStats()
     {
-        throw new NotImplementedException("Issue 4");
+        transform.Find("total").GetComponent<Text>().text = "0";
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -31,6 +32,9 @@ public class Game : MonoBehaviour
     private static Game m_instance = null;
     private static string m_state = "build";
 
+    [SerializeField]
+    private Rect m_centerArea = new Rect(-4.5f, -2.5f, 9f, 5f);
+
     private PlacementGrid m_placementGrid;
     private DecalManager m_decalManager;
     private Ragdoll m_ragdoll;
@@ -59,20 +63,25 @@ public class Game : MonoBehaviour
 
     public Vector3 GetRagdollPos()
     {
-        throw new NotImplementedException("Issue 3");
+        return m_ragdoll.mainBody.GetPosition();
     }
 
     public bool IsInCenterArea(Vector3 pos)
     {
-        throw new NotImplementedException("Issue 3");
+        return m_centerArea.Contains(pos);
     }
 
     /// <summary>
-    /// Starts a round: every placed weapon switches to play mode and the in-game panel shows.
+    /// Starts a round: the ragdoll is whole again, every placed weapon switches to play mode and
+    /// the in-game panel shows.
     /// </summary>
     public void StartPlayMode()
     {
-        throw new NotImplementedException("Issue 3");
+        m_state = "play";
+        m_ragdoll.ResetForPlayMode();
+        m_gui.InitDamageStats();
+        GetPlacedWeapons().ForEach(x => x.PlayMode());
+        m_gui.ShowGUI(GUIManager.INGAME_GUI);
     }
 
     /// <summary>
@@ -80,7 +89,31 @@ public class Game : MonoBehaviour
     /// </summary>
     public void StopPlayMode()
     {
-        throw new NotImplementedException("Issue 3");
+        m_state = "build";
+        GetPlacedWeapons().ForEach(x => x.BuildingMode());
+        m_gui.ShowGUI(GUIManager.BUILDING_GUI);
+        m_gui.GetBuildingGUI().ShowStartGame();
+    }
+
+    /// <summary>
+    /// The ragdoll has lost its head: the weapons stop and wait while the fatality plays.
+    /// </summary>
+    public void StartFatality()
+    {
+        m_state = "fatality";
+        GetPlacedWeapons().ForEach(x => x.FatalityWaitMode());
+    }
+
+    private List<BaseWeapon> GetPlacedWeapons()
+    {
+        List<BaseWeapon> weapons = new List<BaseWeapon>();
+        foreach (GameObject obj in m_placementGrid.GetPlacedObjects())
+        {
+            BaseWeapon weapon = obj.GetComponent<BaseWeapon>();
+            if (weapon != null)
+                weapons.Add(weapon);
+        }
+        return weapons;
     }
 
     public void DungeonComplete(bool dungeon)

@@ -1,38 +1,62 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// An object placed on the placement grid: its size, placement side and weapon type.
+/// What the grid knows of a placed weapon: its id, size, price and placement (1 floor, 2 left
+/// wall, 3 right wall, 4 ceiling). The placement mode is a mask of the placements the weapon
+/// may take, bit p for placement p.
 /// </summary>
 public class GridElement : MonoBehaviour
 {
+    [SerializeField]
+    private int m_weaponType;
+    [SerializeField]
+    private int m_sizeX = 20;
+    [SerializeField]
+    private int m_sizeY = 20;
+    [SerializeField]
+    private int m_price = 0;
+    [SerializeField]
+    private int m_placementMode = 255;
+
+    private int m_placement = 1;
+
     public int sizeX
     {
-        get { throw new NotImplementedException("Issue 3"); }
+        get { return m_sizeX; }
     }
 
     public int sizeY
     {
-        get { throw new NotImplementedException("Issue 3"); }
+        get { return m_sizeY; }
+    }
+
+    public int price
+    {
+        get { return m_price; }
     }
 
     public int GetMyPlacement()
     {
-        throw new NotImplementedException("Issue 3");
+        return m_placement;
+    }
+
+    public void SetMyPlacement(int placement)
+    {
+        m_placement = placement;
     }
 
     public void SetMyPlacementMode(int mode)
     {
-        throw new NotImplementedException("Issue 3");
+        m_placementMode = mode;
     }
 
     public bool CanBePlaced()
     {
-        throw new NotImplementedException("Issue 3");
+        return (m_placementMode & (1 << m_placement)) != 0;
     }
 
     public int GetWeaponType()
     {
-        throw new NotImplementedException("Issue 3");
+        return m_weaponType;
     }
 }

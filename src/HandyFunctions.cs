@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,18 +5,33 @@ using UnityEngine;
 /// </summary>
 public static class HandyFunctions
 {
+    /// <summary>
+    /// Sets the alpha of every sprite in the object and its children.
+    /// </summary>
     public static void SetAlphaRecursevly(GameObject obj, float alpha)
     {
-        throw new NotImplementedException("Issue 3");
+        foreach (SpriteRenderer sprite in obj.GetComponentsInChildren<SpriteRenderer>(true))
+        {
+            Color color = sprite.color;
+            color.a = alpha;
+            sprite.color = color;
+        }
     }
 
+    /// <summary>
+    /// The signed angle in degrees that turns a onto b, positive counterclockwise.
+    /// </summary>
     public static float AngleBetweenVector(Vector2 a, Vector2 b)
     {
-        throw new NotImplementedException("Issue 3");
+        return Mathf.Atan2(a.x * b.y - a.y * b.x, a.x * b.x + a.y * b.y) * Mathf.Rad2Deg;
     }
 
+    /// <summary>
+    /// Plays the clip with a slightly random pitch, so repeats don't sound the same.
+    /// </summary>
     public static void PlayOneShotWithRandom(AudioSource source, AudioClip clip, float volume)
     {
-        throw new NotImplementedException("Issue 3");
+        source.pitch = Random.Range(0.9f, 1.1f);
+        source.PlayOneShot(clip, volume);
     }
 }

@@ -30,6 +30,6 @@ public class IngameGUI : MonoBehaviour
     /// </summary>
     public void StopGame()
     {
-        throw new NotImplementedException("Issue 3");
+        Game.instance.StopPlayMode();
     }
 }

@@ -1,18 +1,123 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The build grid: weapons dropped on it get their placement, and the selected one can be sold.
-/// The block and the disco ball may be placed once each.
+/// The build grid: a weapon dropped on it takes the placement of the nearest side of the room
+/// (1 floor, 2 left wall, 3 right wall, 4 ceiling) and is placed. The selected weapon can be sold
+/// back for its price. The block and the disco ball are tracked, since only one of each may stand.
 /// </summary>
 public class PlacementGrid : MonoBehaviour
 {
     public static float X_CHECK_POS_1 = 0f;
 
+    /// <summary>
+    /// The dungeon's weapons; every other id is a lab weapon.
+    /// </summary>
+    private static readonly int[] DUNGEON_WEAPONS = { ATT.MINE, ATT.SAW, ATT.BLOCK, ATT.TELEPORT, ATT.HOOK, ATT.SPRING, ATT.SPRING_L, ATT.SPRING_R,
+        ATT.CROSSBOW, ATT.AXE, ATT.FAT_AXE, ATT.BALLISTA, ATT.SPEAR, ATT.ARROW_GOBLIN, ATT.DRAGON_FIRE, ATT.DRAGON_FROST, ATT.GUILLOTINE, ATT.WATER, ATT.MADMAN };
+
+    [SerializeField]
+    private Rect m_room = new Rect(-9f, -5f, 18f, 10f);
+
+    private List<GameObject> m_placed = new List<GameObject>();
     private GameObject m_selectedWeapon;
     private GameObject m_block;
     private GameObject m_disco;
     private bool m_ignoreSelection = false;
+
+    public List<GameObject> GetPlacedObjects()
+    {
+        return m_placed;
+    }
+
+    /// <summary>
+    /// Drops a weapon at position. It is placed, and Place() runs, only where its placement mode
+    /// allows that side and the player can pay its price; short of money, the weapon info blinks.
+    /// </summary>
+    public bool PlaceObject(GameObject obj, Vector3 position)
+    {
+        GridElement element = obj.GetComponent<GridElement>();
+        element.SetMyPlacement(PlacementAt(position));
+        if (!element.CanBePlaced())
+            return false;
+        if (PlayerMoney.GetEuros() < element.price)
+        {
+            BuildingGUI.instance.NoMoneyBlink();
+            return false;
+        }
+
+        PlayerMoney.AddEuros(-element.price);
+        obj.transform.position = position;
+        m_placed.Add(obj);
+        int id = element.GetWeaponType();
+        if (id == ATT.BLOCK || id == ATT.BLOCK_LAB)
+            m_block = obj;
+        if (id == ATT.DISCO_BALL)
+            m_disco = obj;
+
+        BaseWeapon weapon = obj.GetComponent<BaseWeapon>();
+        if (weapon != null)
+            weapon.Place();
+        return true;
+    }
+
+    /// <summary>
+    /// The side of the room nearest to position.
+    /// </summary>
+    private int PlacementAt(Vector3 position)
+    {
+        float[] distances = { position.y - m_room.yMin, position.x - m_room.xMin, m_room.xMax - position.x, m_room.yMax - position.y };
+        int placement = 0;
+        for (int i = 1; i < distances.Length; i++)
+        {
+            if (distances[i] < distances[placement])
+                placement = i;
+        }
+        return placement + 1;
+    }
+
+    public void DeleteObject(GameObject obj)
+    {
+        m_placed.Remove(obj);
+        if (obj == m_block)
+            m_block = null;
+        if (obj == m_disco)
+            m_disco = null;
+        if (obj == m_selectedWeapon)
+            m_selectedWeapon = null;
+        Destroy(obj);
+    }
+
+    /// <summary>
+    /// Selects a placed weapon, unless selection is ignored while a panel is open.
+    /// </summary>
+    public void SelectObject(GameObject obj)
+    {
+        if (m_ignoreSelection)
+            return;
+
+        DeselectObject();
+        m_selectedWeapon = obj;
+        BaseWeapon weapon = obj.GetComponent<BaseWeapon>();
+        if (weapon != null)
+            weapon.Selected();
+    }
+
+    public void DeselectObject()
+    {
+        if (m_selectedWeapon == null)
+            return;
+
+        BaseWeapon weapon = m_selectedWeapon.GetComponent<BaseWeapon>();
+        if (weapon != null)
+            weapon.Deselected();
+        m_selectedWeapon = null;
+    }
+
+    public GameObject GetSelectedObject()
+    {
+        return m_selectedWeapon;
+    }
 
     public void IgnoreSelection()
     {
@@ -42,21 +147,22 @@ public class PlacementGrid : MonoBehaviour
         if (m_selectedWeapon == null)
             return;
 
-        throw new NotImplementedException("Issue 3");
+        PlayerMoney.AddEuros(m_selectedWeapon.GetComponent<GridElement>().price);
+        DeleteObject(m_selectedWeapon);
     }
 
     public bool IsWeapoinIdLab(int id)
     {
-        throw new NotImplementedException("Issue 3");
+        return System.Array.IndexOf(DUNGEON_WEAPONS, id) < 0;
     }
 
-    public void SetZonesVisible(bool visible, bool flag2 = true)
+    /// <summary>
+    /// Shows or hides the placement zones; centerToo also covers the centre of the room.
+    /// </summary>
+    public void SetZonesVisible(bool visible, bool centerToo = true)
     {
-        throw new NotImplementedException("Issue 3");
-    }
-
-    public void DeleteObject(GameObject obj)
-    {
-        throw new NotImplementedException("Issue 3");
+        Transform zones = transform.Find("zones");
+        zones.gameObject.SetActive(visible);
+        zones.Find("center").gameObject.SetActive(visible && centerToo);
     }
 }

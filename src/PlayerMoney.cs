@@ -1,5 +1,5 @@
 /// <summary>
-/// The player's euros, spent on upgrades.
+/// The player's euros, spent on upgrades and weapons.
 /// </summary>
 public static class PlayerMoney
 {
@@ -8,5 +8,10 @@ public static class PlayerMoney
     public static int GetEuros()
     {
         return m_euros;
+    }
+
+    public static void AddEuros(int euros)
+    {
+        m_euros += euros;
     }
 }

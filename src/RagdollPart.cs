@@ -1,8 +1,7 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// One part of the ragdoll: its type, its body and whether it is dead or webbed.
+/// One part of the ragdoll: its type, its health, its body and whether it is dead or webbed.
 /// </summary>
 public class RagdollPart : MonoBehaviour
 {
@@ -22,70 +21,163 @@ public class RagdollPart : MonoBehaviour
         R_LEG_03 = 12
     }
 
+    /// <summary>
+    /// Seconds in the web before a part is fully webbed.
+    /// </summary>
+    public const float FULL_WEB_TIME = 1f;
+
+    [SerializeField]
+    private PartType m_partType = PartType.Breast;
+    [SerializeField]
+    private float m_maxHealth = 100f;
+
+    private float m_health = 100f;
+    private bool m_isDead = false;
+    private int m_lastDamageType = -1;
+    private bool m_inWeb = false;
+    private float m_timeInWeb = 0f;
+    private int m_goblins = 0;
+    private Rigidbody2D m_rigidbody;
+
     public bool isDead
     {
-        get { throw new NotImplementedException("Issue 3"); }
+        get { return m_isDead; }
     }
 
-    public bool connectedToWallByWeb
+    public float health
     {
-        get { throw new NotImplementedException("Issue 3"); }
-        set { throw new NotImplementedException("Issue 3"); }
+        get { return m_health; }
     }
+
+    public bool connectedToWallByWeb { get; set; }
 
     public int lastDamageType
     {
-        get { throw new NotImplementedException("Issue 3"); }
+        get { return m_lastDamageType; }
     }
 
     public bool inWeb
     {
-        get { throw new NotImplementedException("Issue 3"); }
-        set { throw new NotImplementedException("Issue 3"); }
+        get { return m_inWeb; }
+        set
+        {
+            m_inWeb = value;
+            m_timeInWeb = 0f;
+        }
     }
 
     public bool inFullWeb
     {
-        get { throw new NotImplementedException("Issue 3"); }
+        get { return m_inWeb && m_timeInWeb >= FULL_WEB_TIME; }
+    }
+
+    public int goblins
+    {
+        get { return m_goblins; }
     }
 
     public Rigidbody2D rigidbody
     {
-        get { throw new NotImplementedException("Issue 3"); }
+        get { return m_rigidbody; }
+    }
+
+    void Awake()
+    {
+        m_rigidbody = GetComponent<Rigidbody2D>();
+        m_health = m_maxHealth;
+    }
+
+    void Update()
+    {
+        if (m_inWeb)
+        {
+            m_timeInWeb += Time.deltaTime;
+        }
+    }
+
+    void OnCollisionEnter2D(Collision2D collision)
+    {
+        if (IsBlock(collision.gameObject))
+        {
+            GetRagdoll().OnBlockContact(1);
+        }
+    }
+
+    void OnCollisionExit2D(Collision2D collision)
+    {
+        if (IsBlock(collision.gameObject))
+        {
+            GetRagdoll().OnBlockContact(-1);
+        }
+    }
+
+    private bool IsBlock(GameObject obj)
+    {
+        GameObject block = Game.instance.placementGrid.GetBlock();
+        return block != null && obj == block;
+    }
+
+    /// <summary>
+    /// Health goes down by damage; at zero the part dies. A dead part takes no more damage.
+    /// </summary>
+    public void TakeDamage(float damage, int weaponType)
+    {
+        if (m_isDead)
+        {
+            return;
+        }
+        m_lastDamageType = weaponType;
+        m_health -= damage;
+        if (m_health <= 0f)
+        {
+            m_health = 0f;
+            m_isDead = true;
+        }
+    }
+
+    public void ResetHealth()
+    {
+        m_health = m_maxHealth;
+        m_isDead = false;
+        m_lastDamageType = -1;
+        m_goblins = 0;
+        inWeb = false;
+        connectedToWallByWeb = false;
     }
 
     public int GetPartType()
     {
-        throw new NotImplementedException("Issue 3");
+        return (int)m_partType;
     }
 
     public Ragdoll GetRagdoll()
     {
-        throw new NotImplementedException("Issue 3");
+        return GetComponentInParent<Ragdoll>();
     }
 
     public Vector2 GetRandomPosOnPart()
     {
-        throw new NotImplementedException("Issue 3");
+        Bounds bounds = GetComponent<Collider2D>().bounds;
+        return new Vector2(Random.Range(bounds.min.x, bounds.max.x), Random.Range(bounds.min.y, bounds.max.y));
     }
 
     public Vector3 GetPosition()
     {
-        throw new NotImplementedException("Issue 3");
+        return transform.position;
     }
 
     public void SetImpuls(Vector2 impulse)
     {
-        throw new NotImplementedException("Issue 3");
+        m_rigidbody.AddForce(impulse, ForceMode2D.Impulse);
     }
 
     public void IncGoblins()
     {
-        throw new NotImplementedException("Issue 3");
+        m_goblins++;
     }
 
     public void DecGoblins()
     {
-        throw new NotImplementedException("Issue 3");
+        m_goblins--;
     }
 }

@@ -8,7 +8,8 @@ public class SpeedGameGUI : MonoBehaviour
 {
     public void Show()
     {
-        throw new NotImplementedException("Issue 4");
+        gameObject.SetActive(true);
+        transform.Find("speed").gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -32,8 +33,11 @@ public class SpeedGameGUI : MonoBehaviour
         throw new NotImplementedException("Issue 4");
     }
 
+    /// <summary>
+    /// Back to normal speed.
+    /// </summary>
     public void ReserButtons(bool flag)
     {
-        throw new NotImplementedException("Issue 4");
+        Time.timeScale = 1f;
     }
 }
