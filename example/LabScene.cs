@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -27,8 +29,64 @@ public static class LabScene
         BuildWalls();
         BuildRagdoll();
         BuildCanvas();
+        BuildParts(managers);
 
         new GameObject("Game", typeof(Game));
+    }
+
+    /// <summary>
+    /// The small parts: the default skin, the grids' cut rects and images, the ragdoll's head
+    /// animator and number, the voodoo sound and the outline.
+    /// </summary>
+    private static void BuildParts(GameObject managers)
+    {
+        Host.SetField(managers.GetComponent<SkinManager>(), "m_skin", SkinPrefab());
+
+        foreach (string name in new string[] { "Canvas/normal_grid", "Canvas/tiles_grid" })
+        {
+            GameObject grid = GameObject.Find(name);
+            Node(grid, "grid", typeof(Image));
+            // Rects 0 to 2 for the other modes, 1 to 12 for the desert, along the bottom edge.
+            List<Rect> rects = new List<Rect>();
+            for (int i = 0; i < 13; i++)
+            {
+                rects.Add(new Rect(i * 0.075f, 0f, 0.075f, 0.1f));
+            }
+            Host.SetField(grid.AddComponent<GridUI>(), "m_rect", rects);
+        }
+
+        GameObject head = GameObject.Find("Ragdoll/Head");
+        head.AddComponent<Animator>();
+        head.AddComponent<RagdollHead>();
+        GameObject number = new GameObject("number", typeof(MeshRenderer), typeof(TextMesh), typeof(RagdollNumber));
+        number.transform.SetParent(GameObject.Find("Ragdoll/Breast").transform, false);
+
+        GameObject vodoo = new GameObject("vodoo", typeof(AudioSource), typeof(VodooEffect));
+        vodoo.GetComponent<AudioSource>().playOnAwake = false;
+        vodoo.GetComponent<AudioSource>().clip = new AudioClip("vodoo");
+        vodoo.GetComponent<VodooEffect>().m_vodooEnd = new AudioClip("vodoo_end");
+
+        new GameObject("Outline", typeof(Outline));
+    }
+
+    /// <summary>
+    /// The default skin prefab: each sprite blank, each sprite list three blank levels.
+    /// </summary>
+    private static Skin SkinPrefab()
+    {
+        Skin skin = GameObject.CreatePrefab("skin_default").AddComponent<Skin>();
+        foreach (FieldInfo field in typeof(Skin).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+        {
+            if (field.FieldType == typeof(Sprite))
+            {
+                Host.SetField(skin, field.Name, new Sprite());
+            }
+            else if (field.FieldType == typeof(List<Sprite>))
+            {
+                Host.SetField(skin, field.Name, new List<Sprite> { new Sprite(), new Sprite(), new Sprite() });
+            }
+        }
+        return skin;
     }
 
     private static void BuildWalls()

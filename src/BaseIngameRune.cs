@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,13 +5,20 @@ using UnityEngine;
 /// </summary>
 public class BaseIngameRune : MonoBehaviour
 {
+    [SerializeField]
+    private int m_addAmmo;
+
+    private BaseWeapon m_weapon;
+
     public void Apply(BaseWeapon weapon)
     {
-        throw new NotImplementedException("Issue 9");
+        m_weapon = weapon;
+        m_weapon.m_maxAmmo += m_addAmmo;
     }
 
     public void Remove()
     {
-        throw new NotImplementedException("Issue 9");
+        m_weapon.m_maxAmmo -= m_addAmmo;
+        m_weapon = null;
     }
 }

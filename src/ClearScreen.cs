@@ -1,13 +1,12 @@
-using System;
-using UnityEngine;
-
 /// <summary>
 /// The clear-screen camera state the outline checks before drawing.
 /// </summary>
 public class ClearScreen
 {
+    private bool m_inClear = false;
+
     public bool inClear
     {
-        get { throw new NotImplementedException("Issue 9"); }
+        get { return m_inClear; }
     }
 }

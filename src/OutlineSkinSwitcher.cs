@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,8 +5,16 @@ using UnityEngine;
 /// </summary>
 public class OutlineSkinSwitcher : MonoBehaviour
 {
+    /// <summary>
+    /// Shows only the child named after the current skin type.
+    /// </summary>
     public void CheckSkin()
     {
-        throw new NotImplementedException("Issue 9");
+        string skin = SkinManager.instance.skin.type.ToString();
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            GameObject child = transform.GetChild(i).gameObject;
+            child.SetActive(child.name == skin);
+        }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -8,6 +7,6 @@ public class SelfDestroyAudioSource : MonoBehaviour
 {
     public void Init(float lifeTime)
     {
-        throw new NotImplementedException("Issue 9");
+        Destroy(gameObject, lifeTime);
     }
 }

@@ -1,0 +1,30 @@
+using UnityEngine;
+using Xunit;
+
+public class RuneTest
+{
+    [Fact]
+    public void SelectRuneSwapsTheWeaponsRuneAndTheIconStaysUpright()
+    {
+        Scene.Load();
+        RuneIcon icon = PartsRun.PlaceRuneIcon();
+        BaseWeapon weapon = icon.GetComponentInParent<BaseWeapon>();
+        Host.Step();
+        Assert.False(icon.GetComponent<SpriteRenderer>().enabled);
+
+        icon.SelectRune(weapon, 2);
+        icon.SelectRune(weapon, 3);
+        Host.Step();
+        Assert.Equal(13, weapon.m_maxAmmo);
+        Assert.Equal(1, icon.transform.childCount);
+        Assert.Equal(icon.transform.position, icon.transform.GetChild(0).position);
+        Assert.Equal(0f, icon.transform.eulerAngles.z, 3);
+
+        // Out of range: the id is clamped to 15, no rune matches 20, so the old one is only removed.
+        icon.SelectRune(weapon, 20);
+        Host.Step();
+        Assert.Equal(15, icon.GetId());
+        Assert.Equal(10, weapon.m_maxAmmo);
+        Assert.Equal(0, icon.transform.childCount);
+    }
+}
