@@ -27,6 +27,7 @@ public static class Program
         Console.WriteLine("Start button shown: " + (start.gameObject.activeSelf && !start.GetBool("hiden")));
 
         Round(gui);
+        PartsRun.Run();
         return 0;
     }
 
