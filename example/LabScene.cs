@@ -21,6 +21,8 @@ public static class LabScene
         camera.transform.position = new Vector3(0f, 0f, -10f);
 
         GameObject managers = new GameObject("Managers", typeof(MyInputManager), typeof(TeleportManager), typeof(SkinManager));
+        IconSkin(managers.GetComponent<SkinManager>());
+        new GameObject("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
         new GameObject("PlacementGrid", typeof(PlacementGrid));
         new GameObject("DecalManager", typeof(DecalManager));
         new GameObject("MaskManager", typeof(MaskManager));
@@ -29,6 +31,17 @@ public static class LabScene
         BuildCanvas();
 
         new GameObject("Game", typeof(Game));
+    }
+
+    /// <summary>
+    /// The current skin, with the blank body and head sprites the canvas icons take.
+    /// </summary>
+    private static void IconSkin(SkinManager skins)
+    {
+        Skin skin = new GameObject("Skin", typeof(Skin)).GetComponent<Skin>();
+        Host.SetField(skin, "m_body0", new System.Collections.Generic.List<Sprite> { new Sprite() });
+        Host.SetField(skin, "m_head", new System.Collections.Generic.List<Sprite> { new Sprite() });
+        Host.SetField(skins, "m_skin", skin);
     }
 
     private static void BuildWalls()
@@ -68,7 +81,9 @@ public static class LabScene
     {
         GameObject canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas));
 
-        Node(canvas, "DamageGUI", typeof(DamageGUI), typeof(DamageGUICotrollerInput));
+        Node(Node(canvas, "DamageGUI", typeof(DamageGUI), typeof(DamageGUICotrollerInput)), "b_close", typeof(Button));
+        Node(canvas, "dpad_icon", typeof(DPadIcon), typeof(Animator));
+        Node(canvas, "controller_mouse", typeof(ControllerMouse), typeof(Image));
 
         GameObject achievements = Node(canvas, "TotalAchievementsProgress_holder");
         Node(achievements, "TotalAchievementsProgress_pc");
@@ -92,7 +107,9 @@ public static class LabScene
         GameObject speedGameGUI = Node(canvas, "SpeedGameGUI_holder");
         Node(speedGameGUI, "SpeedGameGUI_pc");
         GameObject speed = Node(speedGameGUI, "SpeedGameGUI_mobile", typeof(SpeedGameGUI));
-        Node(speed, "speed");
+        GameObject speedButtons = Node(speed, "speed");
+        Node(speedButtons, "b_speed1", typeof(Button));
+        Node(speedButtons, "b_speed2", typeof(Button));
         Node(speed, "b_gif", typeof(Button));
 
         GameObject ingameGUI = Node(canvas, "IngameGUI_holder");
@@ -106,6 +123,7 @@ public static class LabScene
             Node(upgrades, "UpgradesGUI_pc");
             GameObject panel = Node(upgrades, "UpgradesGUI_mobile", typeof(UpgradesGUI));
             Host.SetField(panel.GetComponent<UpgradesGUI>(), "m_upgradeLockedWeapons", new System.Collections.Generic.List<int> { ATT.WHEEL, ATT.FORCE_FIELD });
+            panel.SetActive(false);
         }
 
         GameObject doors = Node(canvas, "doors_holder");
@@ -139,9 +157,11 @@ public static class LabScene
     private static GameObject TutorialPrefab(string name)
     {
         GameObject tutorial = GameObject.CreatePrefab(name);
+        Type[] labels = { typeof(TutorialMsg1Text), typeof(TutorialMsg2Text), typeof(TutorialMsg3Text), typeof(TutorialMsg4Text),
+            typeof(TutorialMsg5Text), typeof(TutorialMsg6Text), typeof(TutorialMsg7Text), typeof(TutorialMsg8Text) };
         for (int i = 1; i <= 8; i++)
         {
-            Node(tutorial, i.ToString());
+            Node(Node(tutorial, i.ToString()), "text", typeof(Text), labels[i - 1]);
         }
         GameObject step2 = tutorial.transform.Find("2").gameObject;
         Node(step2, "mine_lab");
@@ -220,7 +240,8 @@ public static class LabScene
     }
 
     /// <summary>
-    /// The category buttons of one mode's tree; sandbox also has the medieval ones.
+    /// The category buttons of one mode's tree; sandbox also has the medieval ones. They start
+    /// hidden: the panel shows the one that leads to the next tab.
     /// </summary>
     private static void Tabs(GameObject mode, string kind)
     {
@@ -228,15 +249,22 @@ public static class LabScene
         string[] medieval = { "b_exposives2", "b_firegunsMedieval", "b_meleeweaponsMedival", "b_otherMedieval", "b_otherMedieval2" };
         foreach (string tab in tabs)
         {
-            Node(Node(mode, tab, typeof(Button), typeof(Animator)), "avaible", typeof(Animator));
+            Tab(mode, tab);
         }
         if (kind == "sandbox")
         {
             foreach (string tab in medieval)
             {
-                Node(Node(mode, tab, typeof(Button), typeof(Animator)), "avaible", typeof(Animator));
+                Tab(mode, tab);
             }
         }
+    }
+
+    private static void Tab(GameObject mode, string name)
+    {
+        GameObject tab = Node(mode, name, typeof(Button), typeof(Animator));
+        Node(tab, "avaible", typeof(Animator));
+        tab.SetActive(false);
     }
 
     /// <summary>

@@ -1,13 +1,16 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Gamepad navigation of the clear-zones panel.
 /// </summary>
 public class ClearZoneControllerInput : MonoBehaviour
 {
+    /// <summary>
+    /// The gamepad starts on the "all zones" button.
+    /// </summary>
     public void Show()
     {
-        throw new NotImplementedException("Issue 4");
+        transform.Find("Clear_all").GetComponent<Button>().Select();
     }
 }

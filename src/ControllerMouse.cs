@@ -1,5 +1,5 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The pointer icon that a gamepad moves.
@@ -20,6 +20,6 @@ public class ControllerMouse : MonoBehaviour
 
     public void IconShow(bool show)
     {
-        throw new NotImplementedException("Issue 4");
+        GetComponent<Image>().enabled = show;
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -20,6 +19,6 @@ public class DPadIcon : MonoBehaviour
 
     public void StartFade()
     {
-        throw new NotImplementedException("Issue 4");
+        GetComponent<Animator>().SetTrigger("fade");
     }
 }

@@ -1,13 +1,19 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Gamepad navigation of the damage panel.
 /// </summary>
 public class DamageGUICotrollerInput : MonoBehaviour
 {
+    /// <summary>
+    /// A gamepad starts on the close button.
+    /// </summary>
     public void Show()
     {
-        throw new NotImplementedException("Issue 4");
+        if (MyInputManager.instance.currentInput == InputType.GAMEPAD)
+        {
+            transform.Find("b_close").GetComponent<Button>().Select();
+        }
     }
 }

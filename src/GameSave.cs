@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The saved progress: tutorial stage, story unlocks, the dummy flags and the platform
@@ -10,31 +12,63 @@ public static class GameSave
     public static bool labDummyDestroyed = false;
     public static bool dungeonDummyDestroyed = false;
 
-    private static int m_tutorialProgress = 0;
+    private const string TUTORIAL_KEY = "tutorial_progress";
+    private const string STORY_WEAPONS_KEY = "story_weapons";
+    private const string LAB_DUMMY_KEY = "lab_dummy_destroyed";
+    private const string DUNGEON_DUMMY_KEY = "dungeon_dummy_destroyed";
+
+    private static List<int> m_storyWeapons = new List<int>();
 
     public static int GetTutorialProgress()
     {
-        return m_tutorialProgress;
+        return PlayerPrefs.GetInt(TUTORIAL_KEY);
     }
 
     public static void SetTutorialProgress2(int stage)
     {
-        throw new NotImplementedException("Issue 4");
+        PlayerPrefs.SetInt(TUTORIAL_KEY, stage);
     }
 
     public static void OpenStoryWeapon(int id)
     {
-        throw new NotImplementedException("Issue 4");
+        if (!m_storyWeapons.Contains(id))
+        {
+            m_storyWeapons.Add(id);
+        }
     }
 
     public static void SaveStoryObjects()
     {
-        throw new NotImplementedException("Issue 4");
+        PlayerPrefs.SetString(STORY_WEAPONS_KEY, string.Join(",", m_storyWeapons));
     }
 
     public static void Save()
     {
-        throw new NotImplementedException("Issue 4");
+        PlayerPrefs.SetInt(LAB_DUMMY_KEY, labDummyDestroyed ? 1 : 0);
+        PlayerPrefs.SetInt(DUNGEON_DUMMY_KEY, dungeonDummyDestroyed ? 1 : 0);
+        PlayerPrefs.Save();
+    }
+
+    /// <summary>
+    /// Reads back what was saved to PlayerPrefs, once the canvas is initialised: the dummy flags
+    /// and the story weapons, which open again on the build panel without blinking as new.
+    /// </summary>
+    public static void Load()
+    {
+        IN_LOAD_GAME = true;
+        labDummyDestroyed = PlayerPrefs.GetInt(LAB_DUMMY_KEY) == 1;
+        dungeonDummyDestroyed = PlayerPrefs.GetInt(DUNGEON_DUMMY_KEY) == 1;
+
+        m_storyWeapons.Clear();
+        foreach (string id in PlayerPrefs.GetString(STORY_WEAPONS_KEY).Split(',', StringSplitOptions.RemoveEmptyEntries))
+        {
+            m_storyWeapons.Add(int.Parse(id));
+        }
+        foreach (int id in m_storyWeapons)
+        {
+            BuildingGUI.instance.OpenWeapon(id, false);
+        }
+        IN_LOAD_GAME = false;
     }
 
     public static bool IsSteamAchievementOpened(int id)

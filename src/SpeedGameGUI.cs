@@ -1,5 +1,5 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The play-speed buttons and the GIF button shown during a round.
@@ -8,7 +8,8 @@ public class SpeedGameGUI : MonoBehaviour
 {
     public void Show()
     {
-        throw new NotImplementedException("Issue 4");
+        gameObject.SetActive(true);
+        transform.Find("speed").gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -24,16 +25,23 @@ public class SpeedGameGUI : MonoBehaviour
 
     public void DisableGIFButton()
     {
-        throw new NotImplementedException("Issue 4");
+        transform.Find("b_gif").GetComponent<Button>().interactable = false;
     }
 
     public void EnableGIFButton()
     {
-        throw new NotImplementedException("Issue 4");
+        transform.Find("b_gif").GetComponent<Button>().interactable = true;
     }
 
+    /// <summary>
+    /// Sets every speed button pressable (flag) or not; a round starts with them pressable.
+    /// </summary>
     public void ReserButtons(bool flag)
     {
-        throw new NotImplementedException("Issue 4");
+        Transform speed = transform.Find("speed");
+        for (int i = 0; i < speed.childCount; i++)
+        {
+            speed.GetChild(i).GetComponent<Button>().interactable = flag;
+        }
     }
 }

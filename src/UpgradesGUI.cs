@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -16,13 +15,15 @@ public class UpgradesGUI : MonoBehaviour
     private PlacementGrid m_grid;
     private int[] m_levels = new int[71];
 
+    private const string LEVEL_KEY = "upgrade_level_";
+
     public void Init(GUIManager manager, PlacementGrid grid)
     {
         m_manager = manager;
         m_grid = grid;
         for (int i = 0; i < m_levels.Length; i++)
         {
-            m_levels[i] = 1;
+            m_levels[i] = PlayerPrefs.GetInt(LEVEL_KEY + i, 1);
         }
     }
 
@@ -59,11 +60,17 @@ public class UpgradesGUI : MonoBehaviour
 
     public void Show()
     {
-        throw new NotImplementedException("Issue 4");
+        gameObject.SetActive(true);
     }
 
+    /// <summary>
+    /// Keeps the levels in PlayerPrefs; Init reads them back. GameSave.Save writes them out.
+    /// </summary>
     public void SaveCurrentUpgrades()
     {
-        throw new NotImplementedException("Issue 4");
+        for (int i = 0; i < m_levels.Length; i++)
+        {
+            PlayerPrefs.SetInt(LEVEL_KEY + i, m_levels[i]);
+        }
     }
 }
