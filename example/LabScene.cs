@@ -23,6 +23,7 @@ public static class LabScene
         camera.transform.position = new Vector3(0f, 0f, -10f);
 
         GameObject managers = new GameObject("Managers", typeof(MyInputManager), typeof(TeleportManager), typeof(SkinManager));
+        new GameObject("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
         GameObject grid = new GameObject("PlacementGrid", typeof(PlacementGrid));
         GameObject zones = new GameObject("zones");
         zones.transform.SetParent(grid.transform);
@@ -134,7 +135,11 @@ public static class LabScene
     {
         GameObject canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas));
 
-        Node(Node(canvas, "DamageGUI", typeof(DamageGUI), typeof(DamageGUICotrollerInput)), "total", typeof(Text));
+        GameObject damage = Node(canvas, "DamageGUI", typeof(DamageGUI), typeof(DamageGUICotrollerInput));
+        Node(damage, "total", typeof(Text));
+        Node(damage, "b_close", typeof(Button));
+        Node(canvas, "dpad_icon", typeof(DPadIcon), typeof(Animator));
+        Node(canvas, "controller_mouse", typeof(ControllerMouse), typeof(Image));
 
         GameObject achievements = Node(canvas, "TotalAchievementsProgress_holder");
         Node(achievements, "TotalAchievementsProgress_pc");
@@ -158,7 +163,9 @@ public static class LabScene
         GameObject speedGameGUI = Node(canvas, "SpeedGameGUI_holder");
         Node(speedGameGUI, "SpeedGameGUI_pc");
         GameObject speed = Node(speedGameGUI, "SpeedGameGUI_mobile", typeof(SpeedGameGUI));
-        Node(speed, "speed");
+        GameObject speedButtons = Node(speed, "speed");
+        Node(speedButtons, "b_speed1", typeof(Button));
+        Node(speedButtons, "b_speed2", typeof(Button));
         Node(speed, "b_gif", typeof(Button));
 
         GameObject ingameGUI = Node(canvas, "IngameGUI_holder");
@@ -172,6 +179,7 @@ public static class LabScene
             Node(upgrades, "UpgradesGUI_pc");
             GameObject panel = Node(upgrades, "UpgradesGUI_mobile", typeof(UpgradesGUI));
             Host.SetField(panel.GetComponent<UpgradesGUI>(), "m_upgradeLockedWeapons", new System.Collections.Generic.List<int> { ATT.WHEEL, ATT.FORCE_FIELD });
+            panel.SetActive(false);
         }
 
         GameObject doors = Node(canvas, "doors_holder");
@@ -205,9 +213,11 @@ public static class LabScene
     private static GameObject TutorialPrefab(string name)
     {
         GameObject tutorial = GameObject.CreatePrefab(name);
+        Type[] labels = { typeof(TutorialMsg1Text), typeof(TutorialMsg2Text), typeof(TutorialMsg3Text), typeof(TutorialMsg4Text),
+            typeof(TutorialMsg5Text), typeof(TutorialMsg6Text), typeof(TutorialMsg7Text), typeof(TutorialMsg8Text) };
         for (int i = 1; i <= 8; i++)
         {
-            Node(tutorial, i.ToString());
+            Node(Node(tutorial, i.ToString()), "text", typeof(Text), labels[i - 1]);
         }
         GameObject step2 = tutorial.transform.Find("2").gameObject;
         Node(step2, "mine_lab");
@@ -230,38 +240,38 @@ public static class LabScene
 
         GameObject lab = Node(panel, "lab");
         Tabs(lab, "");
-        Weapons(lab, "explosives", ATT.MINE_LAB, "b_mine", ATT.BARREL, "b_barrel", ATT.ROCKET, "b_rocket");
+        Weapons(lab, "explosives", ATT.MINE, "b_mine", ATT.BARREL, "b_barrel", ATT.ROCKET, "b_rocket");
         Weapons(lab, "fireguns", ATT.SHOTGUN, "b_shotgun", ATT.SAWGUN, "b_sawgun", ATT.ACIDLAUNCHER, "b_acid", ATT.TESLA_COIL_LAB, "b_tesla");
-        Weapons(lab, "meleeweapons", ATT.HOOK, "b_hook", ATT.SAW_LAB, "b_saw", ATT.SPEAR, "b_stake", ATT.SPIKE, "b_spike");
-        Weapons(lab, "other", ATT.BLOCK_LAB, "b_block", ATT.TELEPORT_LAB, "b_teleport", ATT.MONSTROLAUNCHER, "b_monstro", ATT.WHEEL, "b_wheel");
+        Weapons(lab, "meleeweapons", ATT.HOOK, "b_hook", ATT.SAW, "b_saw", ATT.SPEAR, "b_stake", ATT.SPIKE, "b_spike");
+        Weapons(lab, "other", ATT.BLOCK, "b_block", ATT.TELEPORT, "b_teleport", ATT.MONSTROLAUNCHER, "b_monstro", ATT.WHEEL, "b_wheel");
         Weapons(lab, "other_2", ATT.DISCO_BALL, "b_discoBall", ATT.FORCE_FIELD, "b_gravity_d", ATT.SPIDER_WEB_LAB, "b_spider", ATT.FISH_LAB, "b_fish");
 
         GameObject medieval = Node(panel, "medieval");
         Tabs(medieval, "");
-        Weapons(medieval, "explosives", ATT.MINE, "b_mine", ATT.BARREL, "b_barrel");
+        Weapons(medieval, "explosives", ATT.MINE_LAB, "b_mine", ATT.BARREL, "b_barrel");
         Weapons(medieval, "fireguns", ATT.CROSSBOW, "b_crossbow", ATT.DRAGON_FIRE, "b_dragonFire", ATT.DRAGON_FROST, "b_dragonFrost");
-        Weapons(medieval, "meleeweapons", ATT.HOOK, "b_hook", ATT.AXE, "b_axe", ATT.SAW, "b_saw");
-        Weapons(medieval, "other", ATT.BLOCK, "b_block", ATT.TELEPORT, "b_teleport", ATT.MONSTROLAUNCHER, "b_monstro");
+        Weapons(medieval, "meleeweapons", ATT.HOOK, "b_hook", ATT.FAT_AXE, "b_axe", ATT.SAW_LAB, "b_saw");
+        Weapons(medieval, "other", ATT.BLOCK_LAB, "b_block", ATT.TELEPORT_LAB, "b_teleport", ATT.MONSTROLAUNCHER, "b_monstro");
         Weapons(medieval, "other_2", ATT.ARROW_GOBLIN, "b_goblin", ATT.WATER, "b_water");
 
         GameObject sandbox = Node(panel, "sandbox");
         Tabs(sandbox, "sandbox");
-        Weapons(sandbox, "explosives", ATT.MINE_LAB, "b_mine", ATT.ROCKET, "b_rocket");
+        Weapons(sandbox, "explosives", ATT.MINE, "b_mine", ATT.ROCKET, "b_rocket");
         Weapons(sandbox, "fireguns", ATT.SHOTGUN, "b_shotgun", ATT.TESLA_COIL_LAB, "b_tesla");
-        Weapons(sandbox, "meleeweapons", ATT.HOOK, "b_hook", ATT.SAW_LAB, "b_saw");
-        Weapons(sandbox, "other", ATT.BLOCK_LAB, "b_block", ATT.TELEPORT_LAB, "b_teleport", ATT.MONSTROLAUNCHER, "b_monstro");
+        Weapons(sandbox, "meleeweapons", ATT.HOOK, "b_hook", ATT.SAW, "b_saw");
+        Weapons(sandbox, "other", ATT.BLOCK, "b_block", ATT.TELEPORT, "b_teleport", ATT.MONSTROLAUNCHER, "b_monstro");
         Weapons(sandbox, "other_2", ATT.DISCO_BALL, "b_discoBall", ATT.SPIDER_WEB_LAB, "b_spider");
-        Weapons(sandbox, "explosivesMedeival", ATT.MINE, "b_mine");
+        Weapons(sandbox, "explosivesMedeival", ATT.MINE_LAB, "b_mine");
         Weapons(sandbox, "firegunsMedieval", ATT.CROSSBOW, "b_crossbow", ATT.DRAGON_FIRE, "b_dragonFire", ATT.DRAGON_FROST, "b_dragonFrost");
-        Weapons(sandbox, "meleeweapons2", ATT.AXE, "b_axe");
-        Weapons(sandbox, "otherMedieval", ATT.BLOCK, "b_block", ATT.TELEPORT, "b_teleport");
+        Weapons(sandbox, "meleeweapons2", ATT.FAT_AXE, "b_axe");
+        Weapons(sandbox, "otherMedieval", ATT.BLOCK_LAB, "b_block", ATT.TELEPORT_LAB, "b_teleport");
         Weapons(sandbox, "otherMedieval_2", ATT.ARROW_GOBLIN, "b_goblin");
 
         GameObject handMode = Node(panel, "handMode");
         Tabs(handMode, "");
-        Weapons(handMode, "explosives", ATT.MINE_LAB, "b_mine");
+        Weapons(handMode, "explosives", ATT.MINE, "b_mine");
         Weapons(handMode, "fireguns", ATT.SHOTGUN, "b_shotgun");
-        Weapons(handMode, "meleeweapons", ATT.SAW_LAB, "b_saw");
+        Weapons(handMode, "meleeweapons", ATT.SAW, "b_saw");
         Weapons(handMode, "other", ATT.SPRING_LAB, "b_spring");
         Weapons(handMode, "other_2", ATT.FINGER, "b_finger");
 
@@ -286,7 +296,8 @@ public static class LabScene
     }
 
     /// <summary>
-    /// The category buttons of one mode's tree; sandbox also has the medieval ones.
+    /// The category buttons of one mode's tree; sandbox also has the medieval ones. They start
+    /// hidden: the panel shows the one that leads to the next tab.
     /// </summary>
     private static void Tabs(GameObject mode, string kind)
     {
@@ -294,15 +305,22 @@ public static class LabScene
         string[] medieval = { "b_exposives2", "b_firegunsMedieval", "b_meleeweaponsMedival", "b_otherMedieval", "b_otherMedieval2" };
         foreach (string tab in tabs)
         {
-            Node(Node(mode, tab, typeof(Button), typeof(Animator)), "avaible", typeof(Animator));
+            Tab(mode, tab);
         }
         if (kind == "sandbox")
         {
             foreach (string tab in medieval)
             {
-                Node(Node(mode, tab, typeof(Button), typeof(Animator)), "avaible", typeof(Animator));
+                Tab(mode, tab);
             }
         }
+    }
+
+    private static void Tab(GameObject mode, string name)
+    {
+        GameObject tab = Node(mode, name, typeof(Button), typeof(Animator));
+        Node(tab, "avaible", typeof(Animator));
+        tab.SetActive(false);
     }
 
     /// <summary>

@@ -28,6 +28,7 @@ public static class Program
 
         Round(gui);
         PartsRun.Run();
+        BuildPanelRun.Run();
         return 0;
     }
 

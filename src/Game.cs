@@ -54,6 +54,7 @@ public class Game : MonoBehaviour
 
         m_gui = GameObject.Find("Canvas").GetComponent<GUIManager>();
         m_gui.Init();
+        GameSave.Load();
     }
 
     public Ragdoll GetRagdoll()

@@ -11,10 +11,13 @@ public class PlacementGrid : MonoBehaviour
     public static float X_CHECK_POS_1 = 0f;
 
     /// <summary>
-    /// The dungeon's weapons; every other id is a lab weapon.
+    /// The dungeon's weapons: the _LAB variants of the lab's weapons and the medieval ones. Every
+    /// other id is a lab weapon.
     /// </summary>
-    private static readonly int[] DUNGEON_WEAPONS = { ATT.MINE, ATT.SAW, ATT.BLOCK, ATT.TELEPORT, ATT.HOOK, ATT.SPRING, ATT.SPRING_L, ATT.SPRING_R,
-        ATT.CROSSBOW, ATT.AXE, ATT.FAT_AXE, ATT.BALLISTA, ATT.SPEAR, ATT.ARROW_GOBLIN, ATT.DRAGON_FIRE, ATT.DRAGON_FROST, ATT.GUILLOTINE, ATT.WATER, ATT.MADMAN };
+    private static readonly int[] DUNGEON_WEAPONS = { ATT.BLOCK_LAB, ATT.HOOK_STATIC_LAB, ATT.MINE_LAB, ATT.SPIDER_WEB_LAB, ATT.ROBIN_HAY_LAB,
+        ATT.FISH_LAB, ATT.MINIGUN_LAB, ATT.SHEEP_LAB, ATT.TESLA_COIL_LAB, ATT.SAW_LAB, ATT.SPRING_LAB, ATT.SPRING_LAB_L, ATT.SPRING_LAB_R,
+        ATT.TELEPORT_LAB, ATT.FORCE_FIELD, ATT.FAT_AXE, ATT.SCALE_SMALL, ATT.SCALE_BIG, ATT.BALLISTA, ATT.SPEAR, ATT.ARROW_GOBLIN,
+        ATT.SAW_TILE, ATT.FINGER, ATT.DRAGON_FIRE, ATT.DRAGON_FROST, ATT.MADMAN };
 
     [SerializeField]
     private Rect m_room = new Rect(-9f, -5f, 18f, 10f);
@@ -54,6 +57,7 @@ public class PlacementGrid : MonoBehaviour
             m_block = obj;
         if (id == ATT.DISCO_BALL)
             m_disco = obj;
+        WeaponsCounter.OnPlaced(id);
 
         BaseWeapon weapon = obj.GetComponent<BaseWeapon>();
         if (weapon != null)
@@ -79,6 +83,7 @@ public class PlacementGrid : MonoBehaviour
     public void DeleteObject(GameObject obj)
     {
         m_placed.Remove(obj);
+        WeaponsCounter.OnRemoved(obj.GetComponent<GridElement>().GetWeaponType());
         if (obj == m_block)
             m_block = null;
         if (obj == m_disco)

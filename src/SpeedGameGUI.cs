@@ -1,5 +1,5 @@
-using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The play-speed buttons and the GIF button shown during a round.
@@ -25,19 +25,23 @@ public class SpeedGameGUI : MonoBehaviour
 
     public void DisableGIFButton()
     {
-        throw new NotImplementedException("Issue 4");
+        transform.Find("b_gif").GetComponent<Button>().interactable = false;
     }
 
     public void EnableGIFButton()
     {
-        throw new NotImplementedException("Issue 4");
+        transform.Find("b_gif").GetComponent<Button>().interactable = true;
     }
 
     /// <summary>
-    /// Back to normal speed.
+    /// Sets every speed button pressable (flag) or not; a round starts with them pressable.
     /// </summary>
     public void ReserButtons(bool flag)
     {
-        Time.timeScale = 1f;
+        Transform speed = transform.Find("speed");
+        for (int i = 0; i < speed.childCount; i++)
+        {
+            speed.GetChild(i).GetComponent<Button>().interactable = flag;
+        }
     }
 }
