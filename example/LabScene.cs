@@ -126,6 +126,10 @@ public static class LabScene
         Node(canvas, "sandbox_open", typeof(Animator));
         Node(canvas, "tutorial_holder");
         Node(canvas, "back");
+        GameObject completeMsg = Node(canvas, "complete_msg");
+        Node(completeMsg, "lab");
+        Node(completeMsg, "dungeon");
+        completeMsg.SetActive(false);
 
         GUIManager gui = canvas.AddComponent<GUIManager>();
         gui.m_tutorialPrefab_mobile = TutorialPrefab("tutorial_mobile");

@@ -26,6 +26,7 @@ public static class Program
         Console.WriteLine("Shotgun open: " + building.IsWeaponOpened(ATT.SHOTGUN));
         Animator start = panel.Find("b_StartGame").GetComponent<Animator>();
         Console.WriteLine("Start button shown: " + (start.gameObject.activeSelf && !start.GetBool("hiden")));
+        AchievementsRun.Run();
         return 0;
     }
 }

@@ -50,7 +50,7 @@ public class Achievement17 : BaseAchievement
 	/// <summary>
 	/// Any attack type other than 6 clears the progress.
 	/// </summary>
-	public virtual void OnWeaponAttack(int type)
+	public override void OnWeaponAttack(int type, GameObject weapon)
 	{
 		if (type != 6)
 		{

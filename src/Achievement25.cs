@@ -1,12 +1,30 @@
-using System;
+using UnityEngine;
 
 /// <summary>
-/// Started by a saw when a round starts.
+/// One-off: completes on the next Update after a saw first attacks.
 /// </summary>
 public class Achievement25 : BaseAchievement
 {
-    public static void Start()
-    {
-        throw new NotImplementedException("Issue 5");
-    }
+	private static bool m_started = false;
+
+	public override void Init()
+	{
+		m_started = false;
+		m_curProgress = 0f;
+		m_maxProgress = 1f;
+	}
+
+	public override void Update()
+	{
+		if (m_started)
+		{
+			m_completed = true;
+			m_curProgress = m_maxProgress;
+		}
+	}
+
+	public static void Start()
+	{
+		m_started = true;
+	}
 }

@@ -10,6 +10,21 @@ public class BaseAchievement
     protected float m_maxProgress = 0f;
     protected bool m_completed = false;
 
+    public float progress
+    {
+        get { return m_curProgress; }
+    }
+
+    public float maximum
+    {
+        get { return m_maxProgress; }
+    }
+
+    public bool completed
+    {
+        get { return m_completed; }
+    }
+
     public virtual void Init()
     {
     }

@@ -25,7 +25,7 @@ public class BaseGUI : MonoBehaviour
 
     public void ResetAchievements()
     {
-        throw new NotImplementedException("Issue 5");
+        Game.instance.InitAchievements();
     }
 
     public void StartGame()

@@ -50,6 +50,12 @@ public class Game : MonoBehaviour
 
         m_gui = GameObject.Find("Canvas").GetComponent<GUIManager>();
         m_gui.Init();
+        InitAchievements();
+    }
+
+    void Update()
+    {
+        UpdateAchievements();
     }
 
     public Ragdoll GetRagdoll()
@@ -83,8 +89,60 @@ public class Game : MonoBehaviour
         throw new NotImplementedException("Issue 3");
     }
 
+    private BaseAchievement[] m_achievements;
+
+    /// <summary>
+    /// Creates every achievement afresh and initialises it; the first start and BaseGUI's reset
+    /// both come here. The bar shows the saved completions.
+    /// </summary>
+    public void InitAchievements()
+    {
+        Type[] types = Array.FindAll(typeof(BaseAchievement).Assembly.GetTypes(), t => t.IsSubclassOf(typeof(BaseAchievement)));
+        m_achievements = new BaseAchievement[types.Length];
+        for (int i = 0; i < types.Length; i++)
+        {
+            m_achievements[i] = (BaseAchievement)Activator.CreateInstance(types[i]);
+            m_achievements[i].Init();
+        }
+        // Achievement17's Init leaves its steps as they are.
+        Achievement17.Reset();
+        m_gui.GetAchievementProgress().UpdateProgress(false);
+    }
+
+    /// <summary>
+    /// Each completion is saved once for the mode, and the total bar follows it.
+    /// </summary>
+    private void UpdateAchievements()
+    {
+        foreach (BaseAchievement achievement in m_achievements)
+        {
+            achievement.Update();
+            if (achievement.completed && GameSave.SaveCompletedAchievement(achievement.GetType().Name))
+            {
+                m_gui.GetAchievementProgress().UpdateProgress(true);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Called by a weapon when it attacks: type is its weapon type.
+    /// </summary>
+    public void OnWeaponAttack(int type, GameObject weapon)
+    {
+        foreach (BaseAchievement achievement in m_achievements)
+        {
+            achievement.OnWeaponAttack(type, weapon);
+        }
+    }
+
+    /// <summary>
+    /// Shows the message for every achievement of the mode completed: the lab's or the dungeon's.
+    /// </summary>
     public void DungeonComplete(bool dungeon)
     {
-        throw new NotImplementedException("Issue 5");
+        Transform message = m_gui.transform.Find("complete_msg");
+        message.gameObject.SetActive(true);
+        message.Find("lab").gameObject.SetActive(!dungeon);
+        message.Find("dungeon").gameObject.SetActive(dungeon);
     }
 }

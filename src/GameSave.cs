@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 /// <summary>
 /// The saved progress: tutorial stage, story unlocks, the dummy flags and the platform
@@ -39,21 +40,51 @@ public static class GameSave
 
     public static bool IsSteamAchievementOpened(int id)
     {
-        throw new NotImplementedException("Issue 5");
+        return PlayerPrefs.GetInt("steamAchievement" + id) == 1;
     }
 
+    /// <summary>
+    /// Keeps the platform achievement's progress; it opens when unlock is asked or the progress
+    /// reaches max, and an opened one stays as it is.
+    /// </summary>
     public static void OpenSteamAchievement(int id, int progress, int max, bool unlock)
     {
-        throw new NotImplementedException("Issue 5");
+        if (IsSteamAchievementOpened(id))
+        {
+            return;
+        }
+        PlayerPrefs.SetInt("steamAchievementProgress" + id, progress);
+        if (unlock || progress >= max)
+        {
+            PlayerPrefs.SetInt("steamAchievement" + id, 1);
+        }
+        PlayerPrefs.Save();
+    }
+
+    /// <summary>
+    /// Saves a completed achievement for the current mode (lab, or dungeon) and counts it, once.
+    /// Returns whether it was new.
+    /// </summary>
+    public static bool SaveCompletedAchievement(string name)
+    {
+        string mode = GameMode.IsDungeonMode() ? "Dungeon" : "Lab";
+        if (PlayerPrefs.GetInt("achievement" + mode + name) == 1)
+        {
+            return false;
+        }
+        PlayerPrefs.SetInt("achievement" + mode + name, 1);
+        PlayerPrefs.SetInt("completed" + mode + "Achievements", PlayerPrefs.GetInt("completed" + mode + "Achievements") + 1);
+        PlayerPrefs.Save();
+        return true;
     }
 
     public static int GetCompletedLabAchievementNum()
     {
-        throw new NotImplementedException("Issue 5");
+        return PlayerPrefs.GetInt("completedLabAchievements");
     }
 
     public static int GetCompletedDungeonAchievementNum()
     {
-        throw new NotImplementedException("Issue 5");
+        return PlayerPrefs.GetInt("completedDungeonAchievements");
     }
 }

@@ -69,7 +69,7 @@ public class Ragdoll : MonoBehaviour
 
     public bool CollisionWithBlock()
     {
-        throw new NotImplementedException("Issue 3");
+        return false;
     }
 
     public bool IsInWater()

@@ -26,8 +26,12 @@ public class SkinManager : MonoBehaviour
         m_instance = this;
     }
 
+    /// <summary>
+    /// Keeps the skin open in the save.
+    /// </summary>
     public void OpenSkin(SkinEnum type)
     {
-        throw new NotImplementedException("Issue 5");
+        PlayerPrefs.SetInt("skin" + type, 1);
+        PlayerPrefs.Save();
     }
 }
