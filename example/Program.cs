@@ -29,6 +29,7 @@ public static class Program
         Round(gui);
         PartsRun.Run();
         BuildPanelRun.Run();
+        AchievementsRun.Run();
         return 0;
     }
 

@@ -166,6 +166,12 @@ public class CanvasTest
 
         gui.HideTutorialHolder();
         Assert.False(Shown(gui, "tutorial_holder"));
+
+        // Opening the upgrades at step 9 moves to 10, which opens platform achievement 4.
+        GameSave.SetTutorialProgress2(9);
+        gui.ShowUpgradesGUI();
+        Assert.Equal(10, GameSave.GetTutorialProgress());
+        Assert.True(GameSave.IsSteamAchievementOpened(4));
     }
 
     [Fact]
@@ -213,6 +219,14 @@ public class CanvasTest
         Transform rate = gui.transform.GetChild(gui.transform.childCount - 1);
         Assert.Equal("android_rate(Clone)", rate.name);
         Assert.Equal(new Vector3(0f, -40f, 0f), rate.localPosition);
+
+        // In the desert mode the head icon points from the camera to the ragdoll's head.
+        gui = Scene.Load(GameMode.MODE.DESTROY);
+        gui.CreateIconHead();
+        head = gui.transform.GetChild(gui.transform.childCount - 1);
+        gui.UpdateIcons();
+        Vector3 toHead = Game.instance.GetRagdoll().GetPartByType(1).transform.position - Camera.main.transform.position;
+        Assert.Equal(toHead.normalized * 400f, head.localPosition);
     }
 
     [Fact]
