@@ -30,7 +30,8 @@ public static class LabScene
         new GameObject("center").transform.SetParent(zones.transform);
         zones.SetActive(false);
         new GameObject("DecalManager", typeof(DecalManager));
-        new GameObject("MaskManager", typeof(MaskManager));
+        // The mask camera renders only when the mask manager asks it to.
+        new GameObject("MaskManager", typeof(Camera), typeof(MaskManager)).GetComponent<Camera>().enabled = false;
         BuildWalls();
         BuildRagdoll();
         BuildCanvas();

@@ -72,6 +72,145 @@ public static class Weapons
     }
 
     /// <summary>
+    /// A shotgun: its animation with the attack-ended marker and the ammo bar, the muzzle effect
+    /// and the sleeve it ejects.
+    /// </summary>
+    public static GameObject Shotgun()
+    {
+        GameObject prefab = Prefab("shotgun", typeof(Shotgun), ATT.SHOTGUN, "particleCollider");
+        Child(prefab, "shotgun_animation", typeof(Animator), typeof(AttackEnded));
+        Bar(prefab, "shotgun_animation/progressor", typeof(SimpleProgressor));
+        GameObject sleeve = Blank("sleeve", typeof(Rigidbody2D), typeof(Sleeve));
+        Child(sleeve, "art", typeof(SpriteRenderer));
+        Host.SetField(prefab.GetComponent<Shotgun>(), "m_shoot", Blank("shoot", typeof(ParticleSystem)));
+        Host.SetField(prefab.GetComponent<Shotgun>(), "m_sleevePref", sleeve);
+        return Shooting(prefab, 5);
+    }
+
+    /// <summary>
+    /// A sawgun: its animation with the attack-ended marker, the hot rails, the ammo bar and the
+    /// shuriken it throws.
+    /// </summary>
+    public static GameObject Sawgun()
+    {
+        GameObject prefab = Prefab("sawgun", typeof(Sawgun), ATT.SAWGUN, "particleCollider");
+        Child(prefab, "suriken_animation", typeof(Animator), typeof(AttackEnded));
+        Child(prefab, "suriken_animation/suriken_rail/suriken_hot", typeof(Animator));
+        Bar(prefab, "suriken_animation/progressor", typeof(SimpleProgressor));
+        Host.SetField(prefab.GetComponent<Sawgun>(), "m_suriken", Blank("suriken", typeof(Rigidbody2D), typeof(Suriken)));
+        return Shooting(prefab, 5);
+    }
+
+    /// <summary>
+    /// A poison gun: its moving part with the attack clip's two markers, the muzzle point and the
+    /// ammo bar, and the acid bullet it spawns.
+    /// </summary>
+    public static GameObject Poison()
+    {
+        GameObject prefab = Prefab("poison", typeof(Poison), ATT.ACIDLAUNCHER, "particleCollider", "move/attack_pos");
+        Child(prefab, "move", typeof(Animator), typeof(AcidAttackTriger), typeof(AttackEnded));
+        Bar(prefab, "move/progressor", typeof(SimpleProgressor));
+        prefab.GetComponent<Poison>().m_bullet = Blank("acid", typeof(Rigidbody2D), typeof(AcidBullet));
+        prefab.GetComponent<Poison>().m_shotForce = 600f;
+        return Shooting(prefab, 5);
+    }
+
+    /// <summary>
+    /// A tesla coil: the ray with its mesh and sensor, the spinning animation, the ammo bar, the
+    /// lightning's start point and the lightning with its far end "B".
+    /// </summary>
+    public static GameObject Tesla()
+    {
+        GameObject prefab = Prefab("tesla", typeof(Tesla), ATT.TESLA_COIL_LAB, "particleCollider", "radius_renderer");
+        Child(prefab, "ray", typeof(TeslaRay), typeof(BoxCollider2D), typeof(MeshFilter));
+        Child(prefab, "tesla_animation/rotation/rotation", typeof(Animator));
+        Bar(prefab, "tesla_animation/progressor", typeof(SimpleProgressor));
+        GameObject lighting = Blank("lighting", typeof(LineRenderer), typeof(Lighting));
+        Child(lighting, "B");
+        prefab.GetComponent<Tesla>().m_lightingPrefab = lighting;
+        return prefab;
+    }
+
+    /// <summary>
+    /// A trap: its sensor, its animation and its ammo ring. It has no id of its own; it takes the
+    /// guillotine's.
+    /// </summary>
+    public static GameObject Trap()
+    {
+        GameObject prefab = Prefab("trap", typeof(Trap), ATT.GUILLOTINE);
+        Child(prefab, "sensor", typeof(TrapSensor));
+        Child(prefab, "art/m_trap_anim", typeof(Animator));
+        Bar(prefab, "progressor", typeof(CircleProgressor));
+        return prefab;
+    }
+
+    /// <summary>
+    /// A stake: the attack and release sensors, the animated stake with its joint, blood and fix
+    /// sensor (three levels below the stake), and its ammo ring.
+    /// </summary>
+    public static GameObject Stake()
+    {
+        GameObject prefab = Prefab("stake", typeof(Stake), ATT.SPEAR, "particleCollider");
+        Child(prefab, "sensor", typeof(StakeSensor));
+        Child(prefab, "sensorDeleteJoints", typeof(StakeSensor));
+        Child(prefab, "stake 1/animation", typeof(Animator), typeof(AttackEnded));
+        Child(prefab, "stake 1/animation/stake", typeof(FixedJoint2D)).GetComponent<FixedJoint2D>().enabled = false;
+        Child(prefab, "stake 1/animation/stake/stake_blood", typeof(Animator), typeof(SpriteRenderer));
+        Child(prefab, "stake 1/animation/fix_sensor", typeof(StakeFixSensor));
+        Bar(prefab, "circle_progressor", typeof(CircleProgressor));
+        return prefab;
+    }
+
+    /// <summary>
+    /// Drops a linked pair of coils as placing a tesla does: the first at a, then the second at b,
+    /// linked with the first and made the main coil before its first frame. Returns the main coil.
+    /// </summary>
+    public static Tesla DropTesla(GameObject prefab, Vector3 a, Vector3 b)
+    {
+        GameObject first = Drop(prefab, a);
+        GameObject second = UnityEngine.Object.Instantiate(prefab);
+        first.GetComponent<Tesla>().connectedLightning = second;
+        second.GetComponent<Tesla>().connectedLightning = first;
+        second.GetComponent<Tesla>().SetAsMain();
+        Host.Step();
+        Game.instance.placementGrid.PlaceObject(second, b);
+        return second.GetComponent<Tesla>();
+    }
+
+    /// <summary>
+    /// An ammo bar at path: the progressor with its "bar" sprite.
+    /// </summary>
+    private static void Bar(GameObject root, string path, Type progressor)
+    {
+        Child(root, path, progressor);
+        Child(root, path + "/bar", typeof(SpriteRenderer));
+    }
+
+    /// <summary>
+    /// A prefab that is not a weapon: a bullet, an effect, a sleeve.
+    /// </summary>
+    private static GameObject Blank(string name, params Type[] components)
+    {
+        GameObject prefab = GameObject.CreatePrefab(name);
+        foreach (Type component in components)
+        {
+            prefab.AddComponent(component);
+        }
+        return prefab;
+    }
+
+    /// <summary>
+    /// A gun that aims at the ragdoll: the range it shoots within, a quick reload and its ammo.
+    /// </summary>
+    private static GameObject Shooting(GameObject prefab, int ammo)
+    {
+        Host.SetField(prefab.GetComponent<BaseWeapon>(), "m_range", 20f);
+        Host.SetField(prefab.GetComponent<BaseWeapon>(), "m_attackDelay", 0.2f);
+        prefab.GetComponent<BaseWeapon>().m_maxAmmo = ammo;
+        return prefab;
+    }
+
+    /// <summary>
     /// Drags a copy of the prefab out of the build panel for a frame and drops it on the grid at
     /// position.
     /// </summary>

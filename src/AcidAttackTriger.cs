@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,13 +5,23 @@ using UnityEngine;
 /// </summary>
 public class AcidAttackTriger : MonoBehaviour
 {
+    private bool m_needAttack = false;
+
+    /// <summary>
+    /// The animation event of the attack clip at the moment the acid leaves the gun.
+    /// </summary>
+    public void Attack()
+    {
+        m_needAttack = true;
+    }
+
     public bool NeedAttack()
     {
-        throw new NotImplementedException("Issue 6");
+        return m_needAttack;
     }
 
     public void Reset()
     {
-        throw new NotImplementedException("Issue 6");
+        m_needAttack = false;
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,8 +5,25 @@ using UnityEngine;
 /// </summary>
 public class AcidBullet : MonoBehaviour
 {
+    private GameObject m_owner;
+    private float m_damage;
+
     public void Init(GameObject owner, float damage)
     {
-        throw new NotImplementedException("Issue 6");
+        m_owner = owner;
+        m_damage = damage;
+    }
+
+    /// <summary>
+    /// A live part is damaged and pushed along the bullet's flight; the gun then removes the bullet.
+    /// </summary>
+    void OnTriggerEnter2D(Collider2D _collider)
+    {
+        if (_collider.gameObject.tag == "Player" && !_collider.gameObject.GetComponent<RagdollPart>().isDead)
+        {
+            RagdollPart part = _collider.gameObject.GetComponent<RagdollPart>();
+            part.GetRagdoll().DealDamage(part.GetPartType(), m_damage, m_owner.GetComponent<BaseWeapon>().GetWeaponType(), GetComponent<Rigidbody2D>().velocity.normalized, false, m_owner);
+            m_owner.GetComponent<Poison>().DestroyBullet(gameObject);
+        }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,13 +5,23 @@ using UnityEngine;
 /// </summary>
 public class AttackEnded : MonoBehaviour
 {
+    private bool m_ended = false;
+
+    /// <summary>
+    /// The animation event at the end of the attack clip.
+    /// </summary>
+    public void AttackEnd()
+    {
+        m_ended = true;
+    }
+
     public bool IsEnded()
     {
-        throw new NotImplementedException("Issue 6");
+        return m_ended;
     }
 
     public void Reset()
     {
-        throw new NotImplementedException("Issue 6");
+        m_ended = false;
     }
 }

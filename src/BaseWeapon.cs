@@ -104,11 +104,20 @@ public class BaseWeapon : MonoBehaviour
             float distance;
             RagdollPart part = FindNearestPart(out distance);
             if (part != null)
-            {
-                m_lastAim = (part.GetPosition() - transform.position).normalized;
-                OnShot(part, distance);
-            }
+                Shoot(part, distance);
         }
+    }
+
+    /// <summary>
+    /// Aims at the part and shoots it, while the weapon is on; a weapon that doesn't follow the
+    /// ragdoll is told of its target this way (the tesla's ray).
+    /// </summary>
+    public void Shoot(RagdollPart part, float distance)
+    {
+        if (m_state != STATE_ON)
+            return;
+        m_lastAim = (part.GetPosition() - transform.position).normalized;
+        OnShot(part, distance);
     }
 
     private RagdollPart FindNearestPart(out float distance)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -6,14 +7,19 @@ using UnityEngine;
 /// </summary>
 public class Dragon : MonoBehaviour
 {
+    /// <summary>
+    /// The particle colliders of the placed weapons, which the fire and frost also land on.
+    /// </summary>
+    private static List<GameObject> m_weaponsOnWall = new List<GameObject>();
+
     public static void AddWeaponOnWall(GameObject obj)
     {
-        throw new NotImplementedException("Issue 6");
+        m_weaponsOnWall.Add(obj);
     }
 
     public static void RemoveWeaponOnWall(GameObject obj)
     {
-        throw new NotImplementedException("Issue 6");
+        m_weaponsOnWall.Remove(obj);
     }
 
     public float particleTimeToOff

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,13 +5,20 @@ using UnityEngine;
 /// </summary>
 public static class LightingSegment
 {
+    /// <summary>
+    /// The direction's angle in degrees from the x axis, e.g. 90 for straight up.
+    /// </summary>
     public static float GetAngle(Vector3 v)
     {
-        throw new NotImplementedException("Issue 6");
+        return Mathf.Atan2(v.y, v.x) * Mathf.Rad2Deg;
     }
 
+    /// <summary>
+    /// The vector turned to the angle in degrees, keeping its length in the plane and its z.
+    /// </summary>
     public static Vector3 SetAngle(Vector3 v, float angle)
     {
-        throw new NotImplementedException("Issue 6");
+        float length = new Vector2(v.x, v.y).magnitude;
+        return new Vector3(Mathf.Cos(angle * Mathf.Deg2Rad) * length, Mathf.Sin(angle * Mathf.Deg2Rad) * length, v.z);
     }
 }

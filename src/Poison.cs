@@ -81,6 +81,12 @@ public class Poison : BaseWeapon
         rig.AddForce(dirForce);
         // Kept so ResetForBuildingMode can destroy bullets that are still alive.
         m_bullets.Add(obj);
+        // One ammo per bullet; the last one hides the gun.
+        m_ammo--;
+        if (m_ammo <= 0)
+        {
+            HideWeapon();
+        }
 
         SoundManager.PlaySoundWeapon(_audioSource, WeaponSoundType.POISONGUN_SHOOT);
     }

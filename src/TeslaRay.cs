@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,8 +5,19 @@ using UnityEngine;
 /// </summary>
 public class TeslaRay : MonoBehaviour
 {
-    public void SetTesla(Tesla tesla)
-    {
-        throw new NotImplementedException("Issue 6");
-    }
+	private Tesla m_tesla;
+
+	public void SetTesla(Tesla tesla)
+	{
+		m_tesla = tesla;
+	}
+
+	void OnTriggerStay2D(Collider2D _collider)
+	{
+		if (_collider.gameObject.tag == "Player" && !_collider.gameObject.GetComponent<RagdollPart>().isDead)
+		{
+			RagdollPart part = _collider.gameObject.GetComponent<RagdollPart>();
+			m_tesla.Shoot(part, Vector3.Distance(part.GetPosition(), m_tesla.transform.position));
+		}
+	}
 }

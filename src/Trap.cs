@@ -89,8 +89,8 @@ public class Trap : BaseWeapon
     }
 
     /// <summary>
-    /// After a hold of e.g. 1 s the joint is released; the idle animation returns only if ammo
-    /// remains.
+    /// After a hold of e.g. 1 s the joint is released; the idle animation returns, and the trap is
+    /// on again, only if ammo remains.
     /// </summary>
     private void UpdateHold()
     {
@@ -107,6 +107,7 @@ public class Trap : BaseWeapon
                 if (m_ammo > 0)
                 {
                     m_animator.SetTrigger("idle");
+                    ChangeState(STATE_ON);
                 }
             }
         }
