@@ -125,6 +125,8 @@ public static class LabScene
             part.transform.position = new Vector3(0f, 2f - i * 0.35f, 0f);
             part.AddComponent<Rigidbody2D>();
             part.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.35f);
+            // The part's outline shape, the same box; goblins read its height.
+            part.AddComponent<PolygonCollider2D>().points = new Vector2[] { new Vector2(-0.25f, -0.175f), new Vector2(0.25f, -0.175f), new Vector2(0.25f, 0.175f), new Vector2(-0.25f, 0.175f) };
             Host.SetField(part.AddComponent<RagdollPart>(), "m_partType", (RagdollPart.PartType)(i + 1));
         }
         ragdoll.AddComponent<Ragdoll>();

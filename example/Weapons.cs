@@ -72,6 +72,89 @@ public static class Weapons
     }
 
     /// <summary>
+    /// A goblin cannon on its goblin prefab: the goblin's body, animation, ice and fire effects,
+    /// trails and sounds.
+    /// </summary>
+    public static GameObject GoblinCannon()
+    {
+        GameObject goblin = GameObject.CreatePrefab("goblin");
+        goblin.AddComponent<Rigidbody2D>();
+        goblin.AddComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.4f);
+        Child(goblin, "goblin_animation", typeof(Animator), typeof(GoblinAttackEvent));
+        Child(goblin, "ice", typeof(SpriteRenderer));
+        Child(goblin, "ice/ice_sparks", typeof(ParticleSystem));
+        Child(goblin, "fire", typeof(ParticleSystem));
+        Child(goblin, "fire_2", typeof(ParticleSystem));
+        Child(goblin, "trail1", typeof(TrailRenderer));
+        Child(goblin, "trail2", typeof(TrailRenderer));
+        Child(goblin, "audioSource", typeof(AudioSource), typeof(SelfDestroyAudioSource));
+        Child(goblin, "audioSource_attack", typeof(AudioSource));
+        Goblin script = goblin.AddComponent<Goblin>();
+        Host.SetField(script, "m_disappearPref", GameObject.CreatePrefab("goblin_puff"));
+        Host.SetField(script, "m_puff", new AudioClip("puff"));
+        Host.SetField(script, "m_jumpVector", new Vector2(1f, 2f));
+
+        GameObject prefab = Prefab("goblin_cannon", typeof(GoblinCannon), ATT.ARROW_GOBLIN);
+        Host.SetField(prefab.GetComponent<GoblinCannon>(), "m_goblinPref", goblin);
+        Host.SetField(prefab.GetComponent<BaseWeapon>(), "m_range", 20f);
+        Host.SetField(prefab.GetComponent<BaseWeapon>(), "m_attackDelay", 2f);
+        prefab.GetComponent<BaseWeapon>().m_maxAmmo = 3;
+        return prefab;
+    }
+
+    /// <summary>
+    /// A pool of water 4 by 2 (its transform at the top-left corner) with two fish of three
+    /// bites each.
+    /// </summary>
+    public static GameObject WaterPool()
+    {
+        GameObject prefab = Prefab("water_pool", typeof(WaterPool), ATT.FISH_LAB);
+        Host.SetField(prefab.GetComponent<GridElement>(), "m_sizeX", 80);
+        Host.SetField(prefab.GetComponent<GridElement>(), "m_sizeY", 40);
+        BoxCollider2D water = prefab.AddComponent<BoxCollider2D>();
+        water.isTrigger = true;
+        water.offset = new Vector2(2f, -1f);
+        water.size = new Vector2(4f, 2f);
+        for (int i = 0; i < 2; i++)
+        {
+            GameObject fish = Child(prefab, "fish" + i, typeof(Rigidbody2D), typeof(BoxCollider2D));
+            Child(fish, "fish_holder 1/fish_animation", typeof(Animator));
+            Child(fish, "fish_holder 1/fish_animation/fish_body/body", typeof(SpriteRenderer));
+            Host.SetField(fish.AddComponent<Fish>(), "m_ammoMax", 3);
+        }
+        return prefab;
+    }
+
+    /// <summary>
+    /// A fire or frost dragon (by id) with its breath, and what the breath leaves on the walls.
+    /// </summary>
+    public static GameObject Dragon(int id)
+    {
+        GameObject onWall = GameObject.CreatePrefab(id == ATT.DRAGON_FIRE ? "fire_on_wall" : "frost_on_wall");
+        onWall.AddComponent<BoxCollider2D>().isTrigger = true;
+        if (id == ATT.DRAGON_FIRE)
+        {
+            Child(onWall, "fire", typeof(ParticleSystem), typeof(ParticleSystemRenderer));
+            onWall.AddComponent<FireOnWall>();
+        }
+        else
+        {
+            onWall.AddComponent<Animator>();
+            Child(onWall, "audioSource", typeof(AudioSource), typeof(SelfDestroyAudioSource));
+            Child(onWall, "particle_pos");
+            onWall.AddComponent<FrostOnWall>().m_particlesPrefab = GameObject.CreatePrefab("ice_shards");
+        }
+
+        GameObject prefab = Prefab(id == ATT.DRAGON_FIRE ? "dragon_fire" : "dragon_frost", typeof(Dragon), id);
+        Child(prefab, "breath", typeof(ParticleSystem), typeof(ParticleSystemRenderer), typeof(DragonMaterialChanger));
+        Host.SetField(prefab.GetComponent<Dragon>(), "m_particleOnWallPref", onWall);
+        Host.SetField(prefab.GetComponent<BaseWeapon>(), "m_range", 20f);
+        Host.SetField(prefab.GetComponent<BaseWeapon>(), "m_attackDelay", 2f);
+        prefab.GetComponent<BaseWeapon>().m_maxAmmo = 3;
+        return prefab;
+    }
+
+    /// <summary>
     /// Drags a copy of the prefab out of the build panel for a frame and drops it on the grid at
     /// position.
     /// </summary>

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -6,8 +5,20 @@ using UnityEngine;
 /// </summary>
 public class CachedTransform : MonoBehaviour
 {
+    private Transform m_cachedTransform;
+
+    /// <summary>
+    /// Looked up on first use, so subclasses keep their own Awake.
+    /// </summary>
     public Transform cachedTransform
     {
-        get { throw new NotImplementedException("Issue 8"); }
+        get
+        {
+            if (m_cachedTransform == null)
+            {
+                m_cachedTransform = transform;
+            }
+            return m_cachedTransform;
+        }
     }
 }
