@@ -28,6 +28,8 @@ public static class Program
 
         Round(gui);
         PartsRun.Run();
+        BuildPanelRun.Run();
+        AchievementsRun.Run();
         return 0;
     }
 

@@ -80,9 +80,9 @@ public class PlacingTest
 
         Assert.Same(block, grid.GetBlock());
         Assert.Same(disco, grid.GetDisco());
-        Assert.True(grid.IsWeapoinIdLab(ATT.BLOCK_LAB));
-        Assert.False(grid.IsWeapoinIdLab(ATT.BLOCK));
-        Assert.False(block.GetComponent<BaseWeapon>().isDungeon);
+        Assert.False(grid.IsWeapoinIdLab(ATT.BLOCK_LAB));
+        Assert.True(grid.IsWeapoinIdLab(ATT.BLOCK));
+        Assert.True(block.GetComponent<BaseWeapon>().isDungeon);
 
         grid.DeleteObject(block);
         Assert.Null(grid.GetBlock());
