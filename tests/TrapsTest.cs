@@ -28,12 +28,13 @@ public class TrapsTest
     }
 
     [Fact]
-    public void J22_TheStakePiercesTheMainBodyPinsItReleasesItUpwardAndCoolsDown()
+    public void J22_TheStakePiercesTheMainBodyPinsItInTheWaterReleasesItUpwardAndCoolsDown()
     {
         GameObject stake = Play(Weapons.Stake, 0.5f, -4.5f);
         GameObject sensor = stake.transform.Find("sensor").gameObject;
         Transform clip = stake.transform.Find("stake 1/animation");
         RagdollPart body = Part(RagdollPart.PartType.Breast);
+        Weapons.Drop(Weapons.WaterPool(), new Vector3(4f, -3f, 0f)).SendMessage("OnTriggerEnter2D", Hit(RagdollPart.PartType.R_LEG_03));
         Host.Step();
 
         // Only the main body sets it off.
@@ -70,6 +71,7 @@ public class TrapsTest
         Assert.Equal(2, clip.GetComponent<Animator>().triggerHistory.Count);
         Host.Step();
         Assert.Equal(1f, Achievement<Achievement90>().progress);
+        Assert.Equal(1f, Achievement<Achievement71>().progress);
     }
 
     [Fact]
