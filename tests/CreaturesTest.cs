@@ -174,4 +174,30 @@ public class CreaturesTest
         Assert.True(fires[1] == null);
         Assert.False(dragon.transform.Find("breath").gameObject.activeSelf);
     }
+
+    [Fact]
+    public void J30_TheDragonsFrostDamagesSlowsAndShattersAfterItsHits()
+    {
+        GUIManager gui = Scene.Load();
+        Weapons.Drop(Weapons.Dragon(ATT.DRAGON_FROST), new Vector3(-8.5f, 0f, 0f));
+        gui.StartGame();
+        Host.Step();
+        FrostOnWall frost = UnityEngine.Object.FindObjectOfType<FrostOnWall>();
+        Assert.Equal(1, MaskManager.needMask);
+        RagdollPart head = Part(RagdollPart.PartType.Head);
+        Host.Step();
+        frost.SendMessage("OnTriggerEnter2D", head.GetComponent<Collider2D>());
+        Assert.Equal(200f, head.rigidbody.drag);
+        Host.Steps(20);
+        for (int i = 0; i < 2; i++)
+        {
+            frost.SendMessage("OnTriggerEnter2D", head.GetComponent<Collider2D>());
+            Host.Steps(20);
+        }
+        Assert.Equal(70f, head.health);
+        Assert.True(frost == null);
+        Assert.Equal(3f, Progress<Achievement194>());
+        Assert.Equal(0f, head.rigidbody.drag);
+        Assert.NotNull(GameObject.Find("ice_shards(Clone)"));
+    }
 }

@@ -15,6 +15,7 @@ public static class Scene
         Application.persistentDataPath = System.IO.Directory.CreateTempSubdirectory("game-test").FullName;
         SystemInfo.deviceModel = deviceModel;
         GUIManager.IS_IPAD = false;
+        MaskManager.needMask = 0;
         LabScene.Build(mode);
         Host.Step();
         return GUIManager.instance;
