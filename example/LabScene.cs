@@ -22,7 +22,7 @@ public static class LabScene
         camera.tag = "MainCamera";
         camera.transform.position = new Vector3(0f, 0f, -10f);
 
-        GameObject managers = new GameObject("Managers", typeof(MyInputManager), typeof(TeleportManager), typeof(SkinManager));
+        GameObject managers = new GameObject("Managers", typeof(MyInputManager), typeof(TeleportManager), typeof(SkinManager), typeof(SawTilesManager));
         new GameObject("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
         GameObject grid = new GameObject("PlacementGrid", typeof(PlacementGrid));
         GameObject zones = new GameObject("zones");
@@ -99,7 +99,7 @@ public static class LabScene
     /// </summary>
     private static void BuildWalls()
     {
-        GameObject walls = new GameObject("walls");
+        GameObject walls = new GameObject("walls", typeof(WallManager));
         walls.tag = "walls";
         Wall(walls, new Vector2(0f, -5.5f), new Vector2(20f, 1f));
         Wall(walls, new Vector2(0f, 5.5f), new Vector2(20f, 1f));
@@ -128,7 +128,7 @@ public static class LabScene
             part.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.35f);
             Host.SetField(part.AddComponent<RagdollPart>(), "m_partType", (RagdollPart.PartType)(i + 1));
         }
-        ragdoll.AddComponent<Ragdoll>();
+        Host.SetField(ragdoll.AddComponent<Ragdoll>(), "m_webOnWall", global::Weapons.WebOnWall());
     }
 
     private static void BuildCanvas()

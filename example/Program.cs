@@ -30,6 +30,7 @@ public static class Program
         PartsRun.Run();
         BuildPanelRun.Run();
         AchievementsRun.Run();
+        WeaponsRun2.Run();
         return 0;
     }
 

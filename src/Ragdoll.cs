@@ -36,6 +36,14 @@ public class Ragdoll : MonoBehaviour
     public bool isOnHook { get; set; }
     public bool isOnRocket { get; set; }
 
+    /// <summary>
+    /// The prefab of the web that pins a webbed part to a wall.
+    /// </summary>
+    public GameObject webOnWall
+    {
+        get { return m_webOnWall; }
+    }
+
     public List<RagdollPart> allPart
     {
         get { return m_allPart; }
@@ -59,6 +67,8 @@ public class Ragdoll : MonoBehaviour
         get { return m_damageByWeapon; }
     }
 
+    [SerializeField]
+    private GameObject m_webOnWall;
     private List<RagdollPart> m_allPart = new List<RagdollPart>();
     private List<BaseWeapon> m_holdingWeapons = new List<BaseWeapon>();
     private Dictionary<int, float> m_damageByWeapon = new Dictionary<int, float>();

@@ -101,6 +101,23 @@ public class RagdollPart : MonoBehaviour
         {
             GetRagdoll().OnBlockContact(1);
         }
+        if (m_inWeb && !connectedToWallByWeb && collision.gameObject.tag == "walls")
+        {
+            StickToWall(collision.collider.bounds);
+        }
+    }
+
+    /// <summary>
+    /// A webbed part that touches a wall is pinned there by a web on the wall, turned from the
+    /// wall into the room: 90 degrees on the floor, 270 on the ceiling, 0 and 180 on the left and
+    /// right walls.
+    /// </summary>
+    private void StickToWall(Bounds wall)
+    {
+        Vector3 pos = transform.position;
+        float angle = pos.y > wall.max.y ? 90f : pos.y < wall.min.y ? 270f : pos.x > wall.max.x ? 0f : 180f;
+        GameObject web = Instantiate(GetRagdoll().webOnWall, pos, Quaternion.Euler(0f, 0f, angle));
+        web.GetComponent<WebOnWall>().Init(this);
     }
 
     void OnCollisionExit2D(Collision2D collision)

@@ -1,43 +1,82 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Keeps the saw-path nodes and builds the path segments between them.
+/// Keeps the saw-path nodes and builds the path segments between them. Lives on the scene's
+/// Managers. The newest node is the one being dragged: over another node, that node's label shows
+/// its id too, and placed there it is a duplicate.
 /// </summary>
-public class SawTilesManager
+public class SawTilesManager : MonoBehaviour
 {
     public static SawTilesManager instance
     {
-        get { throw new NotImplementedException("Issue 7"); }
+        get { return m_instance; }
+    }
+
+    /// <summary>
+    /// The placed nodes in the order their segments were built; a saw follows them.
+    /// </summary>
+    public List<NavGraphNode> path
+    {
+        get { return m_path; }
+    }
+
+    private static SawTilesManager m_instance = null;
+    private List<SawPathNodePlacer> m_nodes = new List<SawPathNodePlacer>();
+    private List<NavGraphNode> m_path = new List<NavGraphNode>();
+
+    void Awake()
+    {
+        m_instance = this;
     }
 
     public void AddPathNode(SawPathNodePlacer node)
     {
-        throw new NotImplementedException("Issue 7");
+        m_nodes.Add(node);
     }
 
+    /// <summary>
+    /// A removed node leaves the path, and its id every label.
+    /// </summary>
     public void RemovePathNode(SawPathNodePlacer node)
     {
-        throw new NotImplementedException("Issue 7");
+        m_nodes.Remove(node);
+        m_path.RemoveAll(x => x.id == node.id);
+        RemoveIdFromAllNodes(node.id);
     }
 
     public void ContinuePath(bool canBePlaced)
     {
-        throw new NotImplementedException("Issue 7");
+        m_nodes.ForEach(x => x.ClearIds());
+        SawPathNodePlacer under = NodeUnderNewest();
+        if (canBePlaced && under != null)
+        {
+            under.AddId(m_nodes[m_nodes.Count - 1].id);
+        }
     }
 
     public bool CheckNodeOnDuplicate()
     {
-        throw new NotImplementedException("Issue 7");
+        return NodeUnderNewest() != null;
     }
 
     public void RemoveIdFromAllNodes(int id)
     {
-        throw new NotImplementedException("Issue 7");
+        m_nodes.ForEach(x => x.RemoveId(id));
     }
 
+    /// <summary>
+    /// The placed node ends the path's next segment; its drag image is hidden.
+    /// </summary>
     public void BuildSegment(SawPathNodePlacer node)
     {
-        throw new NotImplementedException("Issue 7");
+        node.HideFakeImg();
+        m_path.Add(new NavGraphNode(node.id, node.transform.position));
+    }
+
+    private SawPathNodePlacer NodeUnderNewest()
+    {
+        SawPathNodePlacer newest = m_nodes[m_nodes.Count - 1];
+        return m_nodes.Find(x => x != newest && x.transform.position == newest.transform.position);
     }
 }

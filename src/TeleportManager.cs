@@ -1,9 +1,10 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Pairs the placed portals and hands bullets from one to the other. Lives on the scene's Managers.
+/// Portals pair up in the order they are added; the first of a pair shows its "anim_first"
+/// animation object, the second its "anim_second".
 /// </summary>
 public class TeleportManager : MonoBehaviour
 {
@@ -14,13 +15,43 @@ public class TeleportManager : MonoBehaviour
         return m_teleports.Count > 0;
     }
 
-    public void TeleportBullets(GameObject bullet, GameObject portal)
+    /// <summary>
+    /// Called for a new portal before it starts.
+    /// </summary>
+    public void AddTeleport(Teleport teleport)
     {
-        throw new NotImplementedException("Issue 7");
+        bool first = m_teleports.Count % 2 == 0;
+        if (first)
+        {
+            teleport.SetAsFirst();
+        }
+        teleport.transform.Find(first ? "anim_second" : "anim_first").gameObject.SetActive(false);
+        teleport.SetCurrTeleportAnim(teleport.transform.Find(first ? "anim_first" : "anim_second").gameObject);
+        m_teleports.Add(teleport);
     }
 
+    /// <summary>
+    /// The bullet leaves the other portal of the pair at its anchor, at its speed, away from the
+    /// wall that portal faces. A portal without its pair lets it through.
+    /// </summary>
+    public void TeleportBullets(GameObject bullet, GameObject portal)
+    {
+        int pair = m_teleports.IndexOf(portal.GetComponent<Teleport>()) ^ 1;
+        if (pair >= m_teleports.Count)
+        {
+            return;
+        }
+        Teleport exit = m_teleports[pair];
+        Rigidbody2D body = bullet.GetComponent<Rigidbody2D>();
+        bullet.transform.position = exit.GetAnchorPos();
+        body.velocity = -exit.direction * body.velocity.magnitude;
+    }
+
+    /// <summary>
+    /// Back to building: the walls the portals split are whole again.
+    /// </summary>
     public void Reset()
     {
-        throw new NotImplementedException("Issue 7");
+        GameObject.Find("walls").GetComponent<WallManager>().Restore();
     }
 }

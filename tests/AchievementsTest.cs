@@ -5,7 +5,7 @@ using Xunit;
 public class AchievementsTest
 {
     /// <summary>The game's own instance of an achievement.</summary>
-    static T Find<T>() where T : BaseAchievement
+    public static T Find<T>() where T : BaseAchievement
     {
         return (T)Array.Find(Host.GetField<BaseAchievement[]>(Game.instance, "m_achievements"), a => a is T);
     }
