@@ -30,7 +30,8 @@ public static class LabScene
         new GameObject("center").transform.SetParent(zones.transform);
         zones.SetActive(false);
         new GameObject("DecalManager", typeof(DecalManager));
-        new GameObject("MaskManager", typeof(MaskManager));
+        // The mask camera renders only when the mask manager asks it to.
+        new GameObject("MaskManager", typeof(Camera), typeof(MaskManager)).GetComponent<Camera>().enabled = false;
         BuildWalls();
         BuildRagdoll();
         BuildCanvas();
@@ -126,6 +127,8 @@ public static class LabScene
             part.transform.position = new Vector3(0f, 2f - i * 0.35f, 0f);
             part.AddComponent<Rigidbody2D>();
             part.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.35f);
+            // The part's outline shape, the same box; goblins read its height.
+            part.AddComponent<PolygonCollider2D>().points = new Vector2[] { new Vector2(-0.25f, -0.175f), new Vector2(0.25f, -0.175f), new Vector2(0.25f, 0.175f), new Vector2(-0.25f, 0.175f) };
             Host.SetField(part.AddComponent<RagdollPart>(), "m_partType", (RagdollPart.PartType)(i + 1));
         }
         Host.SetField(ragdoll.AddComponent<Ragdoll>(), "m_webOnWall", global::Weapons.WebOnWall());

@@ -30,6 +30,8 @@ public static class Program
         PartsRun.Run();
         BuildPanelRun.Run();
         AchievementsRun.Run();
+        CreaturesRun.Run();
+        WeaponsRun.Run();
         WeaponsRun2.Run();
         return 0;
     }

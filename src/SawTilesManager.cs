@@ -36,13 +36,12 @@ public class SawTilesManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A removed node leaves the path, and its id every label.
+    /// A removed node leaves the path too.
     /// </summary>
     public void RemovePathNode(SawPathNodePlacer node)
     {
         m_nodes.Remove(node);
         m_path.RemoveAll(x => x.id == node.id);
-        RemoveIdFromAllNodes(node.id);
     }
 
     public void ContinuePath(bool canBePlaced)

@@ -73,6 +73,7 @@ public class SawTest
         Assert.Equal(90f, head.health);
         Assert.NotNull(body.Find("art/blades/blade/blood").GetComponent<SpriteRenderer>().sprite);
         Assert.Equal(2, saw.GetComponent<Saw>().GetState());
+        Assert.Equal(1, saw.GetComponentInChildren<CircleProgressor>().m_currVal);
         Host.Steps(90);
         Assert.True(body.position == new Vector3(-1f, 0.5f, 0f));
 
