@@ -32,6 +32,7 @@ public static class Program
         AchievementsRun.Run();
         CreaturesRun.Run();
         WeaponsRun.Run();
+        WeaponsRun2.Run();
         return 0;
     }
 
