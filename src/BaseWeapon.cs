@@ -92,11 +92,13 @@ public class BaseWeapon : MonoBehaviour
         if (Game.state != "play")
             return;
 
+        // An empty weapon stays hidden after its reload, except one that aims: its next shot finds
+        // it empty and hides it.
         if (m_state == STATE_RELOAD)
         {
             m_reloadTime += Time.fixedDeltaTime;
             if (m_reloadTime >= m_attackDelay)
-                ChangeState(STATE_ON);
+                ChangeState(m_ammo > 0 || m_range > 0 ? STATE_ON : STATE_HIDDEN);
         }
 
         if (m_state == STATE_ON && m_needFollowRagdollParts)

@@ -83,6 +83,9 @@ public class SawTest
         Assert.False(rigidbody.isKinematic);
         Host.Steps(10);
         Assert.True(body.position == new Vector3(-1f, 0.5f, 0f));
+        Host.Steps(90);
+        body.SendMessage("OnCollisionEnter2D", new Collision2D(head.GetComponent<Collider2D>()));
+        Assert.Equal(80f, head.health);
         Assert.True(AchievementsTest.Find<Achievement25>().completed);
         Assert.True(AchievementsTest.Find<Achievement26>().completed);
         Assert.Equal(1f, AchievementsTest.Find<Achievement181>().progress);
