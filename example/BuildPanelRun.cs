@@ -12,7 +12,7 @@ public static class BuildPanelRun
     public static void Run()
     {
         Application.persistentDataPath = Directory.CreateTempSubdirectory("build-panel").FullName;
-        GUIManager gui = Load(GameMode.MODE.LAB);
+        GUIManager gui = LabScene.Load(GameMode.MODE.LAB);
         BuildingGUI building = gui.GetBuildingGUI();
         Text category = building.transform.Find("CategoryInfo/name").GetComponent<Text>();
 
@@ -39,19 +39,11 @@ public static class BuildPanelRun
         gui.ShowUpgradesGUI();
         gui.HideUpgradesGUI();
 
-        gui = Load(GameMode.MODE.LAB);
+        gui = LabScene.Load(GameMode.MODE.LAB);
         Console.WriteLine("Next run: shotgun open " + gui.GetBuildingGUI().IsWeaponOpened(ATT.SHOTGUN) + ", tutorial stage " + GameSave.GetTutorialProgress());
 
-        gui = Load(GameMode.MODE.CHALLANGE);
+        gui = LabScene.Load(GameMode.MODE.CHALLANGE);
         gui.CreateTutorial();
         Console.WriteLine("Sandbox tutorial created: " + (gui.transform.Find("tutorial_holder").childCount > 0));
-    }
-
-    private static GUIManager Load(int mode)
-    {
-        Host.Reset();
-        LabScene.Build(mode);
-        Host.Step();
-        return GUIManager.instance;
     }
 }

@@ -10,10 +10,7 @@ public static class CreaturesRun
 {
     public static void Run()
     {
-        Host.Reset();
-        LabScene.Build();
-        Host.Step();
-        GUIManager gui = GUIManager.instance;
+        GUIManager gui = LabScene.Load();
         Ragdoll ragdoll = Game.instance.GetRagdoll();
         Weapons.Drop(Weapons.GoblinCannon(), new Vector3(-6f, -4.5f, 0f));
         GameObject pool = Weapons.Drop(Weapons.WaterPool(), new Vector3(2f, -3f, 0f));

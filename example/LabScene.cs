@@ -12,6 +12,18 @@ using UnityEngine.UI;
 public static class LabScene
 {
     /// <summary>
+    /// Loads the scene afresh, as a new start of the game: the engine's scene is cleared, the
+    /// scene built and its first frame run.
+    /// </summary>
+    public static GUIManager Load(int mode = GameMode.MODE.LAB)
+    {
+        Host.Reset();
+        Build(mode);
+        Host.Step();
+        return GUIManager.instance;
+    }
+
+    /// <summary>
     /// Builds the scene for the given game mode. The game starts on the next Host.Step.
     /// </summary>
     public static void Build(int mode = GameMode.MODE.LAB)

@@ -9,11 +9,7 @@ public static class Program
 {
     public static int Main(string[] args)
     {
-        Host.Reset();
-        LabScene.Build();
-        Host.Step();
-
-        GUIManager gui = GUIManager.instance;
+        GUIManager gui = LabScene.Load();
         BuildingGUI building = gui.GetBuildingGUI();
         Transform panel = building.transform;
 

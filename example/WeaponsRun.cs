@@ -10,10 +10,7 @@ public static class WeaponsRun
 {
     public static void Run()
     {
-        Host.Reset();
-        LabScene.Build();
-        Host.Step();
-        GUIManager gui = GUIManager.instance;
+        GUIManager gui = LabScene.Load();
         Ragdoll ragdoll = Game.instance.GetRagdoll();
 
         GameObject shotgun = Weapons.Drop(Weapons.Shotgun(), new Vector3(-8.5f, 2f, 0f));

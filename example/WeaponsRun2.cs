@@ -9,10 +9,7 @@ public static class WeaponsRun2
 {
     public static void Run()
     {
-        Host.Reset();
-        LabScene.Build();
-        Host.Step();
-        GUIManager gui = GUIManager.instance;
+        GUIManager gui = LabScene.Load();
         Ragdoll ragdoll = Game.instance.GetRagdoll();
         Collider2D head = ragdoll.GetPartByType((int)RagdollPart.PartType.Head).GetComponent<Collider2D>();
         Collider2D leg = ragdoll.GetPartByType((int)RagdollPart.PartType.R_LEG_03).GetComponent<Collider2D>();
