@@ -10,7 +10,7 @@ public static class SoundManager
     private static AudioSource m_sharedSource;
     private static Dictionary<string, AudioClip> m_clips = new Dictionary<string, AudioClip>();
 
-    public static AudioClip GetClip(string clipName)
+    private static AudioClip GetClip(string clipName)
     {
         AudioClip clip;
         if (!m_clips.TryGetValue(clipName, out clip))
