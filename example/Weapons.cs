@@ -245,17 +245,12 @@ public static class Weapons
     }
 
     /// <summary>
-    /// Drops a linked pair of coils as placing a tesla does: the first at a, then the second at b,
-    /// linked with the first and made the main coil before its first frame. Returns the main coil.
+    /// Drops a tesla: the first coil at a, then the main coil the game linked with it at b.
+    /// Returns the main coil.
     /// </summary>
     public static Tesla DropTesla(GameObject prefab, Vector3 a, Vector3 b)
     {
-        GameObject first = Drop(prefab, a);
-        GameObject second = UnityEngine.Object.Instantiate(prefab);
-        first.GetComponent<Tesla>().connectedLightning = second;
-        second.GetComponent<Tesla>().connectedLightning = first;
-        second.GetComponent<Tesla>().SetAsMain();
-        Host.Step();
+        GameObject second = Drop(prefab, a).GetComponent<Tesla>().connectedLightning;
         Game.instance.placementGrid.PlaceObject(second, b);
         return second.GetComponent<Tesla>();
     }
@@ -372,13 +367,12 @@ public static class Weapons
     }
 
     /// <summary>
-    /// Drags a copy of the prefab out of the build panel for a frame and drops it on the grid at
-    /// position. The build panel's own setup of the copy, if any, runs before its first frame.
+    /// Drags a new weapon, made by the game, out of the build panel for a frame and drops it on
+    /// the grid at position.
     /// </summary>
-    public static GameObject Drop(GameObject prefab, Vector3 position, Action<GameObject> setup = null)
+    public static GameObject Drop(GameObject prefab, Vector3 position)
     {
-        GameObject weapon = UnityEngine.Object.Instantiate(prefab);
-        setup?.Invoke(weapon);
+        GameObject weapon = Game.instance.placementGrid.CreateObject(prefab);
         Host.Step();
         Game.instance.placementGrid.PlaceObject(weapon, position);
         return weapon;

@@ -52,6 +52,9 @@ public static class WeaponsRun
         Host.Step();
         Console.WriteLine("Back to building: shurikens " + (GameObject.Find("suriken") != null) + ", sleeves " + UnityEngine.Object.FindObjectsOfType<Sleeve>().Length
             + ", tacks " + UnityEngine.Object.FindObjectsOfType<Thumbtack>().Length + ", stake ammo " + stake.GetComponent<BaseWeapon>().m_ammo);
+        Game.instance.placementGrid.DeleteObject(tesla.connectedLightning);
+        Host.Step();
+        Console.WriteLine("One tesla coil removed, its main twin gone too: " + (tesla == null));
     }
 
     private static Collider2D Hit(RagdollPart.PartType type)

@@ -18,13 +18,12 @@ public static class WeaponsRun2
         GameObject node = null;
         for (int id = 1; id <= 2; id++)
         {
-            node = Weapons.Drop(Weapons.SawPathNode(), new Vector3(-6f + id * 2f, 0.5f, 0f), x => x.GetComponent<SawPathNodePlacer>().AddId(id));
+            node = Weapons.Drop(Weapons.SawPathNode(), new Vector3(-6f + id * 2f, 0.5f, 0f));
         }
         Console.WriteLine("Saw path: " + SawTilesManager.instance.path.Count + " nodes, last label " + node.transform.Find("number").GetComponent<TextMesh>().text);
 
-        TeleportManager teleports = GameObject.Find("Managers").GetComponent<TeleportManager>();
-        GameObject floor = Weapons.Drop(Weapons.Teleport(), new Vector3(6f, -4.5f, 0f), x => teleports.AddTeleport(x.GetComponent<Teleport>()));
-        GameObject ceiling = Weapons.Drop(Weapons.Teleport(), new Vector3(6f, 4.5f, 0f), x => teleports.AddTeleport(x.GetComponent<Teleport>()));
+        GameObject floor = Weapons.Drop(Weapons.Teleport(), new Vector3(6f, -4.5f, 0f));
+        GameObject ceiling = Weapons.Drop(Weapons.Teleport(), new Vector3(6f, 4.5f, 0f));
         GameObject web = Weapons.Drop(Weapons.SpiderWeb(), new Vector3(-2f, 4.5f, 0f));
 
         gui.StartGame();
@@ -56,5 +55,9 @@ public static class WeaponsRun2
         gui.GetIngameGUI().StopGame();
         Host.Step();
         Console.WriteLine("Round stopped: walls " + GameObject.Find("walls").GetComponents<BoxCollider2D>().Length + ", saw back at " + sawBody.position);
+
+        Game.instance.placementGrid.DeleteObject(floor);
+        Game.instance.placementGrid.DeleteObject(ceiling);
+        Console.WriteLine("Portals removed: teleport button on " + gui.GetBuildingGUI().transform.Find("lab/other/b_teleport").GetComponent<UnityEngine.UI.Button>().interactable);
     }
 }

@@ -34,14 +34,42 @@ public class PlacementGrid : MonoBehaviour
     }
 
     /// <summary>
+    /// A new weapon out of the build panel, made ready before its first frame: a portal is paired,
+    /// a saw-path node takes the next id, and a tesla coil gets its linked main coil, which the
+    /// player places next.
+    /// </summary>
+    public GameObject CreateObject(GameObject prefab)
+    {
+        GameObject obj = Instantiate(prefab);
+        Teleport teleport = obj.GetComponent<Teleport>();
+        if (teleport != null)
+            GameObject.Find("Managers").GetComponent<TeleportManager>().AddTeleport(teleport);
+        SawPathNodePlacer node = obj.GetComponent<SawPathNodePlacer>();
+        if (node != null)
+            node.AddId(SawTilesManager.instance.NextId());
+        Tesla tesla = obj.GetComponent<Tesla>();
+        if (tesla != null)
+        {
+            tesla.connectedLightning = Instantiate(prefab);
+            Tesla main = tesla.connectedLightning.GetComponent<Tesla>();
+            main.connectedLightning = obj;
+            main.SetAsMain();
+        }
+        return obj;
+    }
+
+    /// <summary>
     /// Drops a weapon at position. It is placed, and Place() runs, only where its placement mode
-    /// allows that side and the player can pay its price; short of money, the weapon info blinks.
+    /// allows that side, no other block or disco ball stands for one, and the player can pay its
+    /// price; short of money, the weapon info blinks.
     /// </summary>
     public bool PlaceObject(GameObject obj, Vector3 position)
     {
         GridElement element = obj.GetComponent<GridElement>();
+        int id = element.GetWeaponType();
+        bool block = id == ATT.BLOCK || id == ATT.BLOCK_LAB;
         element.SetMyPlacement(PlacementAt(position));
-        if (!element.CanBePlaced())
+        if (!element.CanBePlaced() || block && m_block != null || id == ATT.DISCO_BALL && m_disco != null)
             return false;
         if (PlayerMoney.GetEuros() < element.price)
         {
@@ -52,8 +80,7 @@ public class PlacementGrid : MonoBehaviour
         PlayerMoney.AddEuros(-element.price);
         obj.transform.position = position;
         m_placed.Add(obj);
-        int id = element.GetWeaponType();
-        if (id == ATT.BLOCK || id == ATT.BLOCK_LAB)
+        if (block)
             m_block = obj;
         if (id == ATT.DISCO_BALL)
             m_disco = obj;
@@ -80,9 +107,15 @@ public class PlacementGrid : MonoBehaviour
         return placement + 1;
     }
 
+    /// <summary>
+    /// Takes a weapon off the grid: a portal leaves its pair, and a tesla coil takes its twin along.
+    /// </summary>
     public void DeleteObject(GameObject obj)
     {
         m_placed.Remove(obj);
+        Teleport teleport = obj.GetComponent<Teleport>();
+        if (teleport != null)
+            GameObject.Find("Managers").GetComponent<TeleportManager>().RemoveTeleport(teleport);
         WeaponsCounter.OnRemoved(obj.GetComponent<GridElement>().GetWeaponType());
         if (obj == m_block)
             m_block = null;
@@ -90,6 +123,13 @@ public class PlacementGrid : MonoBehaviour
             m_disco = null;
         if (obj == m_selectedWeapon)
             m_selectedWeapon = null;
+        Tesla tesla = obj.GetComponent<Tesla>();
+        if (tesla != null && tesla.GetDestroyConnected())
+        {
+            // The twin is deleted without taking this coil along again.
+            tesla.GetConnectedPart().GetComponent<Tesla>().ResetDestroyConnected();
+            DeleteObject(tesla.GetConnectedPart());
+        }
         Destroy(obj);
     }
 

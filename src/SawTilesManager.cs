@@ -30,6 +30,16 @@ public class SawTilesManager : MonoBehaviour
         m_instance = this;
     }
 
+    /// <summary>
+    /// The id a new node takes: one past the highest of the nodes there are.
+    /// </summary>
+    public int NextId()
+    {
+        int id = 0;
+        m_nodes.ForEach(x => id = Mathf.Max(id, x.id));
+        return id + 1;
+    }
+
     public void AddPathNode(SawPathNodePlacer node)
     {
         m_nodes.Add(node);

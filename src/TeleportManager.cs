@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Pairs the placed portals and hands bullets from one to the other. Lives on the scene's Managers.
-/// Portals pair up in the order they are added; the first of a pair shows its "anim_first"
-/// animation object, the second its "anim_second".
+/// Portals pair up in the order they are added, a new one taking the place a removed one left;
+/// the first of a pair shows its "anim_first" animation object, the second its "anim_second".
 /// </summary>
 public class TeleportManager : MonoBehaviour
 {
@@ -12,7 +12,7 @@ public class TeleportManager : MonoBehaviour
 
     public bool IsTeleportExist()
     {
-        return m_teleports.Count > 0;
+        return m_teleports.Exists(x => x != null);
     }
 
     /// <summary>
@@ -20,14 +20,25 @@ public class TeleportManager : MonoBehaviour
     /// </summary>
     public void AddTeleport(Teleport teleport)
     {
-        bool first = m_teleports.Count % 2 == 0;
+        int slot = m_teleports.IndexOf(null);
+        if (slot < 0)
+        {
+            slot = m_teleports.Count;
+            m_teleports.Add(null);
+        }
+        bool first = slot % 2 == 0;
         if (first)
         {
             teleport.SetAsFirst();
         }
         teleport.transform.Find(first ? "anim_second" : "anim_first").gameObject.SetActive(false);
         teleport.SetCurrTeleportAnim(teleport.transform.Find(first ? "anim_first" : "anim_second").gameObject);
-        m_teleports.Add(teleport);
+        m_teleports[slot] = teleport;
+    }
+
+    public void RemoveTeleport(Teleport teleport)
+    {
+        m_teleports[m_teleports.IndexOf(teleport)] = null;
     }
 
     /// <summary>
@@ -37,7 +48,7 @@ public class TeleportManager : MonoBehaviour
     public void TeleportBullets(GameObject bullet, GameObject portal)
     {
         int pair = m_teleports.IndexOf(portal.GetComponent<Teleport>()) ^ 1;
-        if (pair >= m_teleports.Count)
+        if (pair >= m_teleports.Count || m_teleports[pair] == null)
         {
             return;
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// How many more of each limited weapon may be placed. A weapon without a limit never ends.
@@ -27,7 +28,12 @@ public static class WeaponsCounter
     /// </summary>
     private static int Left(int id)
     {
-        return m_limits[id] - Game.instance.placementGrid.GetPlacedObjects().FindAll(x => x.GetComponent<GridElement>().GetWeaponType() == id).Count;
+        return m_limits[id] - Placed(id);
+    }
+
+    private static int Placed(int id)
+    {
+        return Game.instance.placementGrid.GetPlacedObjects().FindAll(x => x.GetComponent<GridElement>().GetWeaponType() == id).Count;
     }
 
     /// <summary>
@@ -36,6 +42,7 @@ public static class WeaponsCounter
     public static void OnPlaced(int id)
     {
         ChangeCount(id, -1);
+        SwitchButton(id);
     }
 
     /// <summary>
@@ -44,6 +51,7 @@ public static class WeaponsCounter
     public static void OnRemoved(int id)
     {
         ChangeCount(id, 1);
+        SwitchButton(id);
     }
 
     /// <summary>
@@ -61,5 +69,52 @@ public static class WeaponsCounter
         BuildingGUI.instance.ShowCounter(id, left < m_limits[id]);
         if (left == 0 || left - delta == 0)
             BuildingGUI.instance.EnableButton(id, left > 0);
+    }
+
+    /// <summary>
+    /// The buttons of the weapons that stand alone: off while one is on the grid, back on once
+    /// none is left. A portal turns its button off as it starts.
+    /// </summary>
+    private static void SwitchButton(int id)
+    {
+        // The lab has no dragon buttons.
+        if ((id == ATT.DRAGON_FIRE || id == ATT.DRAGON_FROST) && GameMode.GetGameMode() == GameMode.MODE.LAB)
+            return;
+
+        BuildingGUI gui = BuildingGUI.instance;
+        bool none = Placed(id) == 0;
+        switch (id)
+        {
+            case ATT.BLOCK:
+            case ATT.BLOCK_LAB:
+                if (none)
+                    gui.EnableBlockButton(id);
+                else
+                    gui.DisableBlockButton();
+                break;
+            case ATT.DISCO_BALL:
+                if (none)
+                    gui.EnableDiscoButton();
+                else
+                    gui.DisableDiscoButton();
+                break;
+            case ATT.TELEPORT:
+            case ATT.TELEPORT_LAB:
+                if (!GameObject.Find("Managers").GetComponent<TeleportManager>().IsTeleportExist())
+                    gui.EnableTeleportButton(id);
+                break;
+            case ATT.DRAGON_FIRE:
+                if (none)
+                    gui.EnableDragonFireButton();
+                else
+                    gui.DisableDragonFireButton();
+                break;
+            case ATT.DRAGON_FROST:
+                if (none)
+                    gui.EnableDragonFrostButton();
+                else
+                    gui.DisableDragonFrostButton();
+                break;
+        }
     }
 }

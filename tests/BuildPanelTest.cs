@@ -237,6 +237,23 @@ public class BuildPanelTest
     }
 
     [Fact]
+    public void SingleInstanceButtonsFollowTheGrid()
+    {
+        BuildingGUI b = Scene.Load(GameMode.MODE.CHALLANGE).GetBuildingGUI();
+        string[] buttons = { "other/b_block", "other_2/b_discoBall", "firegunsMedieval/b_dragonFire", "otherMedieval/b_block" };
+        GameObject[] placed = { Weapons.Drop(Weapons.Prefab("block", typeof(BaseWeapon), ATT.BLOCK), new Vector3(0f, -4.5f, 0f)),
+            Weapons.Drop(Weapons.Prefab("disco", typeof(BaseWeapon), ATT.DISCO_BALL), new Vector3(0f, 4.5f, 0f)),
+            Weapons.Drop(Weapons.Dragon(ATT.DRAGON_FIRE), new Vector3(-8.5f, 0f, 0f)) };
+        foreach (string button in buttons)
+            Assert.False(On(b, "sandbox/" + button));
+
+        foreach (GameObject weapon in placed)
+            Game.instance.placementGrid.DeleteObject(weapon);
+        foreach (string button in buttons[..3])
+            Assert.True(On(b, "sandbox/" + button));
+    }
+
+    [Fact]
     public void WeaponButtonHighlightWaitsOutTheDelay()
     {
         BuildingGUI b = Scene.Load().GetBuildingGUI();

@@ -174,4 +174,17 @@ public class GunsTest
         Assert.False(main.transform.Find("tesla_animation/rotation/rotation").GetComponent<Animator>().GetBool("working"));
         Assert.Equal(4, ray.GetComponent<MeshFilter>().mesh.vertices.Length);
     }
+
+    [Fact]
+    public void SellingOneTeslaCoilRemovesItsTwin()
+    {
+        Scene.Load();
+        PlacementGrid grid = Game.instance.placementGrid;
+        Tesla main = Weapons.DropTesla(Weapons.Tesla(), new Vector3(-8.5f, 1f, 0f), new Vector3(8.5f, 1f, 0f));
+        grid.SelectObject(main.connectedLightning);
+        grid.TrySellSelectedWeapon();
+        Host.Step();
+        Assert.True(main == null);
+        Assert.Empty(grid.GetPlacedObjects());
+    }
 }

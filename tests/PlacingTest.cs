@@ -73,9 +73,10 @@ public class PlacingTest
     [Fact]
     public void TheBlockAndTheDiscoAreTrackedAndDungeonWeaponsKnown()
     {
-        Scene.Load();
+        Scene.Load(GameMode.MODE.CHALLANGE);
         PlacementGrid grid = Game.instance.placementGrid;
-        GameObject block = Weapons.Drop(Weapons.Prefab("block", typeof(BaseWeapon), ATT.BLOCK_LAB), new Vector3(0f, -4.5f, 0f));
+        GameObject prefab = Weapons.Prefab("block", typeof(BaseWeapon), ATT.BLOCK_LAB);
+        GameObject block = Weapons.Drop(prefab, new Vector3(0f, -4.5f, 0f));
         GameObject disco = Weapons.Drop(Weapons.Prefab("disco", typeof(BaseWeapon), ATT.DISCO_BALL), new Vector3(0f, 4.5f, 0f));
 
         Assert.Same(block, grid.GetBlock());
@@ -83,6 +84,10 @@ public class PlacingTest
         Assert.False(grid.IsWeapoinIdLab(ATT.BLOCK_LAB));
         Assert.True(grid.IsWeapoinIdLab(ATT.BLOCK));
         Assert.True(block.GetComponent<BaseWeapon>().isDungeon);
+        // A second block is refused.
+        Weapons.Drop(prefab, new Vector3(3f, -4.5f, 0f));
+        Assert.Same(block, grid.GetBlock());
+        Assert.Equal(2, grid.GetPlacedObjects().Count);
 
         grid.DeleteObject(block);
         Assert.Null(grid.GetBlock());

@@ -3,12 +3,9 @@ using Xunit;
 
 public class SawTest
 {
-    /// <summary>
-    /// A path node dragged out of the build panel with its id, dropped at position.
-    /// </summary>
-    static GameObject DropNode(int id, Vector3 position)
+    static GameObject DropNode(Vector3 position)
     {
-        return Weapons.Drop(Weapons.SawPathNode(), position, x => x.GetComponent<SawPathNodePlacer>().AddId(id));
+        return Weapons.Drop(Weapons.SawPathNode(), position);
     }
 
     static string Label(GameObject node)
@@ -20,16 +17,15 @@ public class SawTest
     public void J25_PathNodesTakeIdsBuildThePathAndADuplicateGoes()
     {
         GUIManager gui = Scene.Load();
-        GameObject first = DropNode(1, new Vector3(-3f, 0f, 0f));
-        DropNode(2, new Vector3(3f, 0f, 0f));
+        GameObject first = DropNode(new Vector3(-3f, 0f, 0f));
+        DropNode(new Vector3(3f, 0f, 0f));
         Assert.Equal(new[] { 1, 2 }, SawTilesManager.instance.path.ConvertAll(x => x.id));
         Assert.Equal(new Vector3(3f, 0f, 0f), SawTilesManager.instance.path[1].position);
         Assert.False(first.transform.Find("fake_img").gameObject.activeSelf);
         Assert.True(gui.transform.Find("normal_grid").gameObject.activeSelf);
 
         // A third node dragged over the first shows its id on the first's label too.
-        GameObject third = UnityEngine.Object.Instantiate(Weapons.SawPathNode());
-        third.GetComponent<SawPathNodePlacer>().AddId(3);
+        GameObject third = Game.instance.placementGrid.CreateObject(Weapons.SawPathNode());
         Assert.True(gui.transform.Find("tiles_grid").gameObject.activeSelf);
         third.transform.position = first.transform.position;
         Host.Step();
@@ -50,6 +46,7 @@ public class SawTest
         Game.instance.placementGrid.DeleteObject(first);
         Host.Step();
         Assert.Equal(new[] { 2 }, SawTilesManager.instance.path.ConvertAll(x => x.id));
+        Assert.Equal(3, DropNode(new Vector3(0f, -2f, 0f)).GetComponent<SawPathNodePlacer>().id);
     }
 
     [Fact]
@@ -57,8 +54,8 @@ public class SawTest
     {
         GUIManager gui = Scene.Load();
         GameObject saw = Weapons.Drop(Weapons.Saw(), new Vector3(0f, 4.5f, 0f));
-        DropNode(1, new Vector3(0f, 0.5f, 0f));
-        DropNode(2, new Vector3(-4f, 0.5f, 0f));
+        DropNode(new Vector3(0f, 0.5f, 0f));
+        DropNode(new Vector3(-4f, 0.5f, 0f));
         Transform body = saw.transform.Find("physics");
         Rigidbody2D rigidbody = body.GetComponent<Rigidbody2D>();
         RagdollPart head = Game.instance.GetRagdoll().GetPartByType((int)RagdollPart.PartType.Head);

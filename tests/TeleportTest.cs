@@ -3,13 +3,9 @@ using Xunit;
 
 public class TeleportTest
 {
-    /// <summary>
-    /// A portal dragged out of the build panel: the teleport manager pairs it before it starts.
-    /// </summary>
     static GameObject DropPortal(Vector3 position)
     {
-        TeleportManager manager = GameObject.Find("Managers").GetComponent<TeleportManager>();
-        return Weapons.Drop(Weapons.Teleport(), position, x => manager.AddTeleport(x.GetComponent<Teleport>()));
+        return Weapons.Drop(Weapons.Teleport(), position);
     }
 
     static Collider2D Head()
@@ -86,6 +82,28 @@ public class TeleportTest
         bullet.transform.position = new Vector3(8f, 1f, 0f);
         portal.transform.Find("teleportWalls/bulletSensor").SendMessage("OnTriggerEnter2D", bullet.GetComponent<Collider2D>());
         Assert.Equal(new Vector3(8f, 1f, 0f), bullet.transform.position);
+    }
+
+    [Fact]
+    public void ARemovedPortalIsForgottenTheNextTakesItsPlaceInThePair()
+    {
+        GUIManager gui = Scene.Load();
+        PlacementGrid grid = Game.instance.placementGrid;
+        grid.SelectObject(DropPortal(new Vector3(-4f, -4.5f, 0f)));
+        GameObject b = DropPortal(new Vector3(4f, 4.5f, 0f));
+        grid.TrySellSelectedWeapon();
+        GameObject c = DropPortal(new Vector3(8.5f, 1f, 0f));
+        Assert.True(c.GetComponent<Teleport>().IsFirst());
+        GameObject bullet = new GameObject("bullet", typeof(Rigidbody2D), typeof(BoxCollider2D));
+        bullet.tag = "bullet";
+        b.transform.Find("teleportWalls/bulletSensor").SendMessage("OnTriggerEnter2D", bullet.GetComponent<Collider2D>());
+        Assert.Equal(c.transform.Find("anchor").position, bullet.transform.position);
+
+        // With no portal left the teleport button is back.
+        grid.DeleteObject(b);
+        grid.DeleteObject(c);
+        Assert.False(GameObject.Find("Managers").GetComponent<TeleportManager>().IsTeleportExist());
+        Assert.True(gui.GetBuildingGUI().transform.Find("lab/other/b_teleport").GetComponent<UnityEngine.UI.Button>().interactable);
     }
 
     [Fact]
