@@ -261,11 +261,13 @@ public static class Weapons
     }
 
     /// <summary>
-    /// An ammo bar at path: the progressor with its "bar" sprite.
+    /// An ammo bar at path: the progressor with its "bar" sprite, full (1/1) as a saved prefab's.
     /// </summary>
     private static void Bar(GameObject root, string path, Type progressor)
     {
-        Child(root, path, progressor);
+        Component bar = Child(root, path, progressor).GetComponent(progressor);
+        Host.SetField(bar, "m_currVal", 1);
+        Host.SetField(bar, "m_maxVal", 1);
         Child(root, path + "/bar", typeof(SpriteRenderer));
     }
 

@@ -38,7 +38,7 @@ public static class WeaponsRun
         holder.GetComponentInChildren<Thumbtack>().SendMessage("OnCollisionEnter2D", new Collision2D(Hit(RagdollPart.PartType.Head)));
         Host.Step();
 
-        foreach (GameObject weapon in new GameObject[] { shotgun, sawgun, poison, trap, stake })
+        foreach (GameObject weapon in new GameObject[] { shotgun, sawgun, poison, tesla.gameObject, trap, stake })
         {
             float damage;
             ragdoll.damageByWeapon.TryGetValue(weapon.GetComponent<GridElement>().GetWeaponType(), out damage);

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A rune applied to a placed weapon in game; Remove undoes it.
+/// A rune applied to a placed weapon in game adds ammo and shows the weapon's bar in the more-ammo
+/// colour. Remove undoes it: the bar turns green, the ammo no more than the maximum.
 /// </summary>
 public class BaseIngameRune : MonoBehaviour
 {
@@ -14,11 +15,14 @@ public class BaseIngameRune : MonoBehaviour
     {
         m_weapon = weapon;
         m_weapon.m_maxAmmo += m_addAmmo;
+        m_weapon.SetProgressorColorMoreAmmo();
     }
 
     public void Remove()
     {
         m_weapon.m_maxAmmo -= m_addAmmo;
+        m_weapon.m_ammo = Mathf.Min(m_weapon.m_ammo, m_weapon.m_maxAmmo);
+        m_weapon.SetProgressorColorGreen();
         m_weapon = null;
     }
 }

@@ -232,6 +232,9 @@ public class BaseWeapon : MonoBehaviour
         SimpleProgressor progressor = GetComponentInChildren<SimpleProgressor>(true);
         if (progressor != null)
             progressor.SetBarColorMoreAmmo();
+        CircleProgressor ring = GetComponentInChildren<CircleProgressor>(true);
+        if (ring != null)
+            ring.SetBarColorMoreAmmo();
     }
 
     public virtual void SetProgressorColorGreen()
@@ -239,6 +242,9 @@ public class BaseWeapon : MonoBehaviour
         SimpleProgressor progressor = GetComponentInChildren<SimpleProgressor>(true);
         if (progressor != null)
             progressor.SetGreenBarColor();
+        CircleProgressor ring = GetComponentInChildren<CircleProgressor>(true);
+        if (ring != null)
+            ring.SetGreenBarColor();
     }
 
     /// <summary>

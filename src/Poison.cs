@@ -59,11 +59,11 @@ public class Poison : BaseWeapon
             ChangeState(2);
         }
         // The bullet is spawned here, when the trigger reports, not in OnShot. The bar is
-        // refreshed first, from the current ammo.
+        // refreshed after it, with the ammo left.
         if (m_triger.NeedAttack() && m_state != 8)
         {
-            m_progressor.SetVals(m_ammo, m_maxAmmo);
             CreateBullet();
+            m_progressor.SetVals(m_ammo, m_maxAmmo);
             m_triger.Reset();
         }
     }
@@ -100,6 +100,8 @@ public class Poison : BaseWeapon
     {
         m_progressor.SetVals(1, 1);
         m_anim.Play("idle");
+        m_triger.Reset();
+        m_attackEnded.Reset();
 
         for (int i = 0; i < m_bullets.Count; ++i)
         {

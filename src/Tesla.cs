@@ -196,6 +196,7 @@ public class Tesla : BaseWeapon
 	}
 	protected override void OnShot(RagdollPart _part, float distance)
 	{
+		base.OnShot(_part, distance);
 		if (m_lighting)
 		{
 			m_lighting.GetComponent<Lighting>().Continue(false);

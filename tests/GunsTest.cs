@@ -121,7 +121,7 @@ public class GunsTest
         GameObject acid = GameObject.Find("acid");
         Assert.True(acid.GetComponent<Rigidbody2D>().velocity.x > 0f);
         Assert.Equal(4, poison.GetComponent<Poison>().m_ammo);
-        Assert.Equal(5, move.Find("progressor").GetComponent<SimpleProgressor>().m_currVal);
+        Assert.Equal(4, move.Find("progressor").GetComponent<SimpleProgressor>().m_currVal);
 
         acid.SendMessage("OnTriggerEnter2D", Hit(RagdollPart.PartType.Head));
         Host.Step();
@@ -134,7 +134,10 @@ public class GunsTest
         move.GetComponent<AttackEnded>().AttackEnd();
         Host.Step();
         Assert.Equal(8, poison.GetComponent<Poison>().GetState());
+        Assert.Equal(0, move.Find("progressor").GetComponent<SimpleProgressor>().m_currVal);
 
+        // A marker that comes while the gun is hidden spawns nothing in building.
+        move.GetComponent<AcidAttackTriger>().Attack();
         Stop();
         Assert.Null(GameObject.Find("acid"));
         Assert.Equal(1, move.Find("progressor").GetComponent<SimpleProgressor>().m_maxVal);
@@ -173,5 +176,32 @@ public class GunsTest
         Stop();
         Assert.False(main.transform.Find("tesla_animation/rotation/rotation").GetComponent<Animator>().GetBool("working"));
         Assert.Equal(4, ray.GetComponent<MeshFilter>().mesh.vertices.Length);
+    }
+
+    [Fact]
+    public void ATeslaPairHurtsAPartInItsRaySpendsTheSharedAmmoReloadsAndStopsWhenEmpty()
+    {
+        GUIManager gui = Scene.Load();
+        Tesla main = Weapons.DropTesla(Weapons.Tesla(), new Vector3(-8.5f, 1f, 0f), new Vector3(8.5f, 1f, 0f));
+        gui.StartGame();
+        Host.Step();
+        main.SetCurrAmmo(3);
+        void Stay(int frames)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                main.transform.Find("ray").SendMessage("OnTriggerStay2D", Hit(RagdollPart.PartType.Breast));
+                Host.Step(0.25f);
+            }
+        }
+
+        // One hit a second, the reload.
+        Stay(4);
+        Assert.Equal(90f, Part(RagdollPart.PartType.Breast).health);
+        Assert.Equal(2, main.connectedLightning.GetComponent<Tesla>().m_ammo);
+        Stay(8);
+        Assert.Equal(70f, Part(RagdollPart.PartType.Breast).health);
+        Assert.Equal(0, main.connectedLightning.GetComponent<Tesla>().m_ammo);
+        Assert.Equal(8, main.GetState());
     }
 }

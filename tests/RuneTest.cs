@@ -27,4 +27,21 @@ public class RuneTest
         Assert.Equal(3, weapon.m_maxAmmo);
         Assert.Equal(0, icon.transform.childCount);
     }
+
+    [Fact]
+    public void ARuneRecoloursARingAndItsRemovalKeepsTheAmmoWithinTheMaximum()
+    {
+        GUIManager gui = Scene.Load();
+        RuneIcon icon = PartsRun.PlaceRuneIcon();
+        BaseWeapon trap = Weapons.Drop(Weapons.Trap(), new Vector3(0f, -4.5f, 0f)).GetComponent<BaseWeapon>();
+        SpriteRenderer ring = trap.transform.Find("progressor/bar").GetComponent<SpriteRenderer>();
+        icon.SelectRune(trap, 6);
+        Assert.Equal(SimpleProgressor.myRed, ring.color);
+        gui.StartGame();
+        GunsTest.Stop();
+
+        icon.SelectRune(trap, 0);
+        Assert.Equal(SimpleProgressor.myGreen, ring.color);
+        Assert.Equal(10, trap.m_ammo);
+    }
 }

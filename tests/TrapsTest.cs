@@ -104,6 +104,7 @@ public class TrapsTest
         CircleProgressor ring = trap.transform.Find("progressor").GetComponent<CircleProgressor>();
         SpriteRenderer ringBar = ring.transform.Find("bar").GetComponent<SpriteRenderer>();
         Transform bar = shotgun.transform.Find("shotgun_animation/progressor/bar");
+        Assert.Equal(1f, ringBar.material.GetFloat("_Fill"));
         gui.StartGame();
         Host.Step();
         Assert.Equal("Weapons1Back", ringBar.sortingLayerName);
