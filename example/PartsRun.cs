@@ -40,7 +40,6 @@ public static class PartsRun
 
         GameObject[] effects = SpawnEffects();
         Host.Step(0.1f);
-        effects[1].transform.Find("particle_system").GetComponent<ParticleSystem>().Stop();
         Host.Steps(20, 0.1f);
         Console.WriteLine("Effects left after 2 s: " + Array.FindAll(effects, e => e).Length + ", outline left: " + (bool)GameObject.Find("Outline"));
     }
@@ -67,13 +66,16 @@ public static class PartsRun
     }
 
     /// <summary>
-    /// A shotgun sleeve, a particle puff and a detached audio source given 2 s.
+    /// A shotgun sleeve, a particle puff playing once for 0.1 s and a detached audio source given 2 s.
     /// </summary>
     public static GameObject[] SpawnEffects()
     {
         GameObject sleeve = new GameObject("sleeve", typeof(SleevSelfdestroy));
         GameObject puff = new GameObject("puff", typeof(SelfDestroyParticleSystem));
-        new GameObject("particle_system", typeof(ParticleSystem)).transform.SetParent(puff.transform, false);
+        ParticleSystem particles = new GameObject("particle_system", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+        particles.transform.SetParent(puff.transform, false);
+        particles.loop = false;
+        particles.duration = 0.1f;
         GameObject sound = new GameObject("sound", typeof(AudioSource), typeof(SelfDestroyAudioSource));
         sound.GetComponent<SelfDestroyAudioSource>().Init(2f);
         return new GameObject[] { sleeve, puff, sound };

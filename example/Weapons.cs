@@ -134,7 +134,7 @@ public static class Weapons
         onWall.AddComponent<BoxCollider2D>().isTrigger = true;
         if (id == ATT.DRAGON_FIRE)
         {
-            Child(onWall, "fire", typeof(ParticleSystem), typeof(ParticleSystemRenderer));
+            Child(onWall, "fire", typeof(ParticleSystem), typeof(ParticleSystemRenderer)).GetComponent<ParticleSystemRenderer>().sharedMaterial = new Material();
             onWall.AddComponent<FireOnWall>();
         }
         else
@@ -155,17 +155,21 @@ public static class Weapons
     }
 
     /// <summary>
-    /// A shotgun: its animation with the attack-ended marker and the ammo bar, the muzzle effect
-    /// and the sleeve it ejects.
+    /// A shotgun: its collider for the dragon's breath, its animation with the attack-ended marker
+    /// and the ammo bar, the muzzle effect (half a second, once) and the sleeve it ejects.
     /// </summary>
     public static GameObject Shotgun()
     {
         GameObject prefab = Prefab("shotgun", typeof(Shotgun), ATT.SHOTGUN, "particleCollider");
+        Child(prefab, "particleCollider", typeof(BoxCollider2D));
         Child(prefab, "shotgun_animation", typeof(Animator), typeof(AttackEnded));
         Bar(prefab, "shotgun_animation/progressor", typeof(SimpleProgressor));
         GameObject sleeve = Blank("sleeve", typeof(Rigidbody2D), typeof(Sleeve));
         Child(sleeve, "art", typeof(SpriteRenderer));
-        Host.SetField(prefab.GetComponent<Shotgun>(), "m_shoot", Blank("shoot", typeof(ParticleSystem)));
+        GameObject shoot = Blank("shoot", typeof(ParticleSystem));
+        shoot.GetComponent<ParticleSystem>().loop = false;
+        shoot.GetComponent<ParticleSystem>().duration = 0.5f;
+        Host.SetField(prefab.GetComponent<Shotgun>(), "m_shoot", shoot);
         Host.SetField(prefab.GetComponent<Shotgun>(), "m_sleevePref", sleeve);
         return Shooting(prefab, 5);
     }

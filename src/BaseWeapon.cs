@@ -180,14 +180,13 @@ public class BaseWeapon : MonoBehaviour
     }
 
     /// <summary>
-    /// Spends one ammo, damages the part, pushed along the last aim, and tells the achievements.
+    /// Spends one ammo and damages the part, pushed along the last aim.
     /// An empty weapon hides.
     /// </summary>
     protected virtual void Attack(RagdollPart _part, float distance = 0)
     {
         m_ammo--;
         m_ragdoll.DealDamage(_part.GetPartType(), m_damage, GetWeaponType(), m_lastAim, false, gameObject);
-        Game.instance.OnWeaponAttack(GetWeaponType(), gameObject);
         if (m_ammo <= 0)
             HideWeapon();
     }

@@ -86,7 +86,7 @@ public class Dragon : BaseWeapon
 
     /// <summary>
     /// A breath: the part takes the dragon's damage, goblins in its way burn or freeze, and the
-    /// first wall it reaches is left with fire or frost.
+    /// first wall or weapon's particle collider it reaches is left with fire or frost.
     /// </summary>
     protected override void Attack(RagdollPart _part, float distance = 0)
     {
@@ -104,7 +104,7 @@ public class Dragon : BaseWeapon
                 else
                     goblin.Freez();
             }
-            if (hit.transform.tag == "walls")
+            if (hit.transform.tag == "walls" || m_weaponsOnWall.Contains(hit.collider.gameObject))
             {
                 LeaveParticleOnWall(hit);
                 break;

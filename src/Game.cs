@@ -159,7 +159,8 @@ public class Game : MonoBehaviour
     }
 
     /// <summary>
-    /// Called by a weapon when it attacks: type is its weapon type.
+    /// Called by the ragdoll for every hit it takes and by the goblin cannon when it fires: type is
+    /// the weapon type.
     /// </summary>
     public void OnWeaponAttack(int type, GameObject weapon)
     {

@@ -94,11 +94,12 @@ public class Ragdoll : MonoBehaviour
         m_damageByWeapon.Clear();
         m_totalDamage = 0f;
         m_holdingWeapons.Clear();
+        isOnStake = isOnHook = isOnRocket = false;
     }
 
     /// <summary>
-    /// Damages the part of that type, pushes it along aim and reports the hit to the canvas. Losing the
-    /// head in a round starts the fatality. The
+    /// Damages the part of that type, pushes it along aim and reports the hit to the canvas and the
+    /// achievements. Losing the head in a round starts the fatality. The
     /// flag is passed by the callers as false and changes nothing.
     /// </summary>
     public void DealDamage(int partType, float damage, int weaponType, Vector2 aim, bool flag, GameObject source)
@@ -123,6 +124,7 @@ public class Ragdoll : MonoBehaviour
         {
             Game.instance.StartFatality();
         }
+        Game.instance.OnWeaponAttack(weaponType, source);
     }
 
     /// <summary>

@@ -61,8 +61,9 @@ public class RagdollPart : MonoBehaviour
         get { return m_inWeb; }
         set
         {
+            if (!m_inWeb)
+                m_timeInWeb = 0f;
             m_inWeb = value;
-            m_timeInWeb = 0f;
         }
     }
 

@@ -283,6 +283,11 @@ public class Spider : MonoBehaviour
         m_speed = new Vector2(0, 0);
         m_partsInWeb.Clear();
         m_webedParts.Clear();
+        // A spider still on the ragdoll (not faded out) leaves Achievement165's count.
+        if (m_onRagdoll && gameObject.activeSelf)
+        {
+            Achievement165.IncSpider(-1);
+        }
         m_onRagdoll = false;
         m_targetWasReached = false;
         m_targetReached = false;

@@ -71,12 +71,11 @@ public class WaterPool : BaseWeapon
     }
 
     /// <summary>
-    /// A fish's bite: the pool's damage to the part, told to the achievements.
+    /// A fish's bite: the pool's damage to the part.
     /// </summary>
     public void AttackRagdoll(RagdollPart part, float distance)
     {
         m_ragdoll.DealDamage(part.GetPartType(), m_damage, GetWeaponType(), Vector2.zero, false, gameObject);
-        Game.instance.OnWeaponAttack(GetWeaponType(), gameObject);
     }
 
     void OnTriggerEnter2D(Collider2D collision)

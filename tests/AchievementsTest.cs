@@ -200,6 +200,18 @@ public class AchievementsTest
     }
 
     [Fact]
+    public void ACreaturesBiteReachesTheAchievements()
+    {
+        GUIManager gui = Scene.Load();
+        GameObject web = Weapons.Drop(Weapons.SpiderWeb(), new Vector3(-2f, 4.5f, 0f));
+        gui.StartGame();
+        web.transform.Find("sensor").SendMessage("OnTriggerEnter2D", Game.instance.GetRagdoll().mainBody.GetComponent<Collider2D>());
+        web.GetComponentInChildren<Spider>().Attack();
+        Host.Step();
+        Assert.Equal(1f, Find<Achievement182>().progress);
+    }
+
+    [Fact]
     public void PlacementStepsOf17FollowTheGamesWeaponAttacks()
     {
         Scene.Load();

@@ -176,6 +176,24 @@ public class CreaturesTest
     }
 
     [Fact]
+    public void TheBreathLandsOnAWeaponOnTheWallAndEachFireFadesOnItsOwn()
+    {
+        GUIManager gui = Scene.Load();
+        Weapons.Drop(Weapons.Dragon(ATT.DRAGON_FIRE), new Vector3(-8.5f, 0f, 0f));
+        Weapons.Drop(Weapons.Shotgun(), new Vector3(8.5f, 0f, 0f));
+        gui.StartGame();
+        Host.Step();
+        Assert.Equal(8f, UnityEngine.Object.FindObjectOfType<FireOnWall>().transform.position.x, 3);
+
+        gui.GetIngameGUI().StopGame();
+        Host.Steps(20);
+        gui.StartGame();
+        Host.Step();
+        Material fire = UnityEngine.Object.FindObjectOfType<FireOnWall>().GetComponentInChildren<ParticleSystemRenderer>().material;
+        Assert.Equal(1f, fire.GetColor("_TintColor").a);
+    }
+
+    [Fact]
     public void J30_TheDragonsFrostDamagesSlowsAndShattersAfterItsHits()
     {
         GUIManager gui = Scene.Load();

@@ -24,7 +24,6 @@ public class EffectsTest
         Scene.Load();
         GameObject[] effects = PartsRun.SpawnEffects();
         Host.Step(0.1f);
-        effects[1].transform.Find("particle_system").GetComponent<ParticleSystem>().Stop();
         Host.Step(0.1f);
         Assert.Equal(new[] { true, false, true }, System.Array.ConvertAll(effects, e => (bool)e));
         Host.Steps(4, 0.1f);

@@ -55,7 +55,6 @@ public class GunsTest
         Assert.True(sleeve.GetComponent<Rigidbody2D>().angularVelocity >= 500f);
 
         // The muzzle effect goes when it has played; the sleeve when it has faded.
-        muzzle.GetComponent<ParticleSystem>().Stop();
         Host.Steps(10, 0.1f);
         Assert.False(muzzle);
         Assert.False(sleeve);

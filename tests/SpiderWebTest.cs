@@ -55,6 +55,25 @@ public class SpiderWebTest
     }
 
     [Fact]
+    public void TheSpiderMovesOnFromAFullyWebbedPartAndLeavesTheCountWhenTheRoundStops()
+    {
+        GUIManager gui = Scene.Load();
+        Transform web = Weapons.Drop(Weapons.SpiderWeb(), new Vector3(-2f, 4.5f, 0f)).transform;
+        Ragdoll ragdoll = Game.instance.GetRagdoll();
+        Collider2D head = ragdoll.GetPartByType((int)RagdollPart.PartType.Head).GetComponent<Collider2D>();
+        gui.StartGame();
+        web.Find("sensor").SendMessage("OnTriggerEnter2D", head);
+        web.Find("spider").position = head.transform.position;
+        web.Find("spider").SendMessage("OnTriggerEnter2D", head);
+        Host.Steps(240);
+        Assert.Equal(2, ragdoll.allPart.FindAll(x => x.inWeb).Count);
+
+        gui.GetIngameGUI().StopGame();
+        Host.Step();
+        Assert.Equal(0f, AchievementsTest.Find<Achievement165>().progress);
+    }
+
+    [Fact]
     public void AWebOnTheCeilingBurntOffCountsForAchievement203()
     {
         Scene.Load();

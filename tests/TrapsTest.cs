@@ -75,6 +75,20 @@ public class TrapsTest
     }
 
     [Fact]
+    public void AStakeStrikesAgainAfterARoundThatEndedWithTheBodyPinned()
+    {
+        GameObject stake = Play(Weapons.Stake, 0.5f, -4.5f);
+        GameObject sensor = stake.transform.Find("sensor").gameObject;
+        Host.Step();
+        sensor.SendMessage("OnTriggerStay2D", Hit(RagdollPart.PartType.Breast));
+        stake.transform.Find("stake 1/animation/fix_sensor").SendMessage("OnTriggerEnter2D", Hit(RagdollPart.PartType.Breast));
+        Stop();
+        GUIManager.instance.StartGame();
+        sensor.SendMessage("OnTriggerStay2D", Hit(RagdollPart.PartType.Breast));
+        Assert.Equal(2, stake.GetComponentInChildren<Animator>().triggerHistory.Count);
+    }
+
+    [Fact]
     public void J23_TheHolderDropsItsTacksOneByOneATackSticksToThePartItHits()
     {
         GameObject holder = Play(Weapons.ThumbtackHolder, 0f, 4.5f);

@@ -13,8 +13,9 @@ namespace UnityEngine
     public static class Host
     {
         /// <summary>
-        /// One frame: Start (not yet started), FixedUpdate, Update, LateUpdate, coroutines and
-        /// invokes, then the pending destroys. Objects created during the frame start next frame.
+        /// One frame: Start (not yet started), FixedUpdate, Update, LateUpdate, the particle systems,
+        /// coroutines and invokes, then the pending destroys. Objects created during the frame start
+        /// next frame.
         /// </summary>
         public static void Step(float deltaTime = 1f / 60f)
         {
@@ -31,6 +32,13 @@ namespace UnityEngine
             RunPhase(snapshot, "FixedUpdate");
             RunPhase(snapshot, "Update");
             RunPhase(snapshot, "LateUpdate");
+            foreach (GameObject go in Scene.objects)
+            {
+                foreach (Component c in go.m_components)
+                {
+                    if (go.m_live && c is ParticleSystem ps) ps.Tick(Time.deltaTime);
+                }
+            }
             Loop.Advance();
             Scene.ProcessDestroys();
             Input.EndFrame();

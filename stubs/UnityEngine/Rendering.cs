@@ -8,6 +8,7 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, object> m_values = new Dictionary<string, object>();
+        internal Renderer m_owner;
         public Material() { }
 
         public Material(Material source)
@@ -49,13 +50,18 @@ namespace UnityEngine
         public string sortingLayerName { get; set; } = "Default";
         public int sortingLayerID { get; set; }
 
-        /// <summary>Creates a default Material when there is none.</summary>
+        /// <summary>This renderer's own copy of the shared material (a default one when there is none), made on first use.</summary>
         public Material material
         {
             get
             {
-                if (m_materials.Length == 0 || m_materials[0] is null) material = new Material();
-                return m_materials[0];
+                Material shared = sharedMaterial;
+                if (shared is null || !ReferenceEquals(shared.m_owner, this))
+                {
+                    material = shared = shared is null ? new Material() : new Material(shared);
+                    shared.m_owner = this;
+                }
+                return shared;
             }
             set
             {
@@ -171,13 +177,15 @@ namespace UnityEngine
         public int fontSize { get; set; }
     }
 
-    /// <summary>Play state only. With playOnAwake it plays whenever its object becomes live, until stopped.</summary>
+    /// <summary>Play state only. With playOnAwake it plays whenever its object becomes live; one that does not loop stops after its duration.</summary>
     public class ParticleSystem : Component
     {
         bool m_playing;
         bool m_paused;
 
         public bool playOnAwake { get; set; } = true;
+        public bool loop { get; set; } = true;
+        public float duration { get; set; } = 5f;
         public float time { get; set; }
         public int particleCount { get; set; }
         public bool isPlaying => m_playing && !m_paused;
@@ -229,6 +237,16 @@ namespace UnityEngine
         }
 
         public void Emit(int count) => particleCount += count;
+
+        /// <summary>The player loop's tick: a playing system's time runs on; one that does not loop stops at its duration.</summary>
+        internal void Tick(float deltaTime)
+        {
+            if (isPlaying && (time += deltaTime) >= duration)
+            {
+                if (loop) time %= duration;
+                else Stop(false);
+            }
+        }
     }
 
     public class Texture : Object
