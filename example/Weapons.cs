@@ -175,12 +175,13 @@ public static class Weapons
     }
 
     /// <summary>
-    /// A sawgun: its animation with the attack-ended marker, the hot rails, the ammo bar and the
-    /// shuriken it throws.
+    /// A sawgun: its collider for the dragon's breath, its animation with the attack-ended marker,
+    /// the hot rails, the ammo bar and the shuriken it throws.
     /// </summary>
     public static GameObject Sawgun()
     {
         GameObject prefab = Prefab("sawgun", typeof(Sawgun), ATT.SAWGUN, "particleCollider");
+        Child(prefab, "particleCollider", typeof(BoxCollider2D));
         Child(prefab, "suriken_animation", typeof(Animator), typeof(AttackEnded));
         Child(prefab, "suriken_animation/suriken_rail/suriken_hot", typeof(Animator));
         Bar(prefab, "suriken_animation/progressor", typeof(SimpleProgressor));
@@ -189,12 +190,13 @@ public static class Weapons
     }
 
     /// <summary>
-    /// A poison gun: its moving part with the attack clip's two markers, the muzzle point and the
-    /// ammo bar, and the acid bullet it spawns.
+    /// A poison gun: its collider for the dragon's breath, its moving part with the attack clip's
+    /// two markers, the muzzle point and the ammo bar, and the acid bullet it spawns.
     /// </summary>
     public static GameObject Poison()
     {
         GameObject prefab = Prefab("poison", typeof(Poison), ATT.ACIDLAUNCHER, "particleCollider", "move/attack_pos");
+        Child(prefab, "particleCollider", typeof(BoxCollider2D));
         Child(prefab, "move", typeof(Animator), typeof(AcidAttackTriger), typeof(AttackEnded));
         Bar(prefab, "move/progressor", typeof(SimpleProgressor));
         prefab.GetComponent<Poison>().m_bullet = Blank("acid", typeof(Rigidbody2D), typeof(AcidBullet));
@@ -203,12 +205,14 @@ public static class Weapons
     }
 
     /// <summary>
-    /// A tesla coil: the ray with its mesh and sensor, the spinning animation, the ammo bar, the
-    /// lightning's start point and the lightning with its far end "B".
+    /// A tesla coil: its collider for the dragon's breath, the ray with its mesh and sensor, the
+    /// spinning animation, the ammo bar, the lightning's start point and the lightning with its far
+    /// end "B".
     /// </summary>
     public static GameObject Tesla()
     {
         GameObject prefab = Prefab("tesla", typeof(Tesla), ATT.TESLA_COIL_LAB, "particleCollider", "radius_renderer");
+        Child(prefab, "particleCollider", typeof(BoxCollider2D));
         Child(prefab, "ray", typeof(TeslaRay), typeof(BoxCollider2D), typeof(MeshFilter));
         Child(prefab, "tesla_animation/rotation/rotation", typeof(Animator));
         Bar(prefab, "tesla_animation/progressor", typeof(SimpleProgressor));
@@ -232,12 +236,14 @@ public static class Weapons
     }
 
     /// <summary>
-    /// A stake: the attack and release sensors, the animated stake with its joint, blood and fix
-    /// sensor (three levels below the stake), and its ammo ring.
+    /// A stake: its collider for the dragon's breath, the attack and release sensors, the animated
+    /// stake with its joint, blood and fix sensor (three levels below the stake), and its ammo
+    /// ring.
     /// </summary>
     public static GameObject Stake()
     {
         GameObject prefab = Prefab("stake", typeof(Stake), ATT.SPEAR, "particleCollider");
+        Child(prefab, "particleCollider", typeof(BoxCollider2D));
         Child(prefab, "sensor", typeof(StakeSensor));
         Child(prefab, "sensorDeleteJoints", typeof(StakeSensor));
         Child(prefab, "stake 1/animation", typeof(Animator), typeof(AttackEnded));
@@ -324,12 +330,14 @@ public static class Weapons
     }
 
     /// <summary>
-    /// A lab portal with its sensors and the two animation objects the teleport manager chooses
-    /// from, each with its animator, camera, front quad and in and out sensors.
+    /// A lab portal with its collider for the dragon's breath, its sensors and the two animation
+    /// objects the teleport manager chooses from, each with its animator, camera, front quad and in
+    /// and out sensors.
     /// </summary>
     public static GameObject Teleport()
     {
         GameObject prefab = Prefab("teleport", typeof(Teleport), ATT.TELEPORT, "anchor", "particleCollider", "fatality_block", "teleportWalls/wallForDisco");
+        Child(prefab, "particleCollider", typeof(BoxCollider2D));
         Child(prefab, "teleportWalls/sensorGravity", typeof(TeleportGravitySensor));
         Child(prefab, "teleportWalls/bulletSensor", typeof(TeleportBulletSensor));
         foreach (string anim in new string[] { "anim_first", "anim_second" })

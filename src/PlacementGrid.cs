@@ -185,7 +185,8 @@ public class PlacementGrid : MonoBehaviour
     }
 
     /// <summary>
-    /// Sells the selected weapon back for its price; nothing happens while none is selected.
+    /// Sells the selected weapon back for its price, and a placed tesla twin that goes with it for
+    /// its own; nothing happens while none is selected.
     /// </summary>
     public void TrySellSelectedWeapon()
     {
@@ -193,6 +194,9 @@ public class PlacementGrid : MonoBehaviour
             return;
 
         PlayerMoney.AddEuros(m_selectedWeapon.GetComponent<GridElement>().price);
+        Tesla tesla = m_selectedWeapon.GetComponent<Tesla>();
+        if (tesla != null && m_placed.Contains(tesla.GetConnectedPart()))
+            PlayerMoney.AddEuros(tesla.GetConnectedPart().GetComponent<GridElement>().price);
         DeleteObject(m_selectedWeapon);
     }
 

@@ -130,6 +130,10 @@ public class Shotgun : BaseWeapon
         }
         m_arrSleeves.Clear();
 
+        for (int i = 0; i < m_arrShootAnim.Count; ++i)
+        {
+            Destroy(m_arrShootAnim[i].gameObject);
+        }
         m_arrShootAnim.Clear();
 
         m_attackEnded.Reset();

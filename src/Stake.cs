@@ -305,6 +305,7 @@ public class Stake : BaseWeapon {
         base.BuildingMode();
         m_onStake = false;
         m_ragdoll.RemoveHoldingWeapon(this);
+        m_joint.enabled = false;
         m_stakeImg.SetActive(false);
         m_isStakeMoving = false;
         m_isStakeHiden = true;

@@ -81,6 +81,7 @@ public class Trap : BaseWeapon
         m_joint = null;
         m_animator.Play("m_trap_idle");
         m_sensor.SetActive(true);
+        m_progressor.SetVals(m_maxAmmo, m_maxAmmo);
     }
 
     private void SpawnBlood(RagdollPart part)

@@ -96,7 +96,7 @@ public class BuildPanelTest
         Assert.False(Blinks(b, "lab/fireguns/b_sawgun"));
         Assert.False(On(b, "lab/fireguns/b_acid"));
 
-        Host.SetField(Game.instance.placementGrid, "m_disco", new GameObject("disco"));
+        Weapons.Drop(Weapons.Prefab("disco", typeof(BaseWeapon), ATT.DISCO_BALL), new Vector3(0f, 4.5f, 0f));
         b.OpenAllWeapons();
         Assert.True(b.GetOpenedWeapons()[ATT.ACIDLAUNCHER]);
         Assert.True(On(b, "lab/fireguns/b_acid"));

@@ -82,6 +82,7 @@ public class GunsTest
 
         Stop();
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<Sleeve>());
+        Assert.False(GameObject.Find("shoot(Clone)"));
     }
 
     [Fact]
@@ -182,11 +183,17 @@ public class GunsTest
     {
         Scene.Load();
         PlacementGrid grid = Game.instance.placementGrid;
-        Tesla main = Weapons.DropTesla(Weapons.Tesla(), new Vector3(-8.5f, 1f, 0f), new Vector3(8.5f, 1f, 0f));
+        GameObject prefab = Weapons.Tesla();
+        Host.SetField(prefab.GetComponent<GridElement>(), "m_price", 40);
+        PlayerMoney.AddEuros(80);
+        int euros = PlayerMoney.GetEuros();
+        Tesla main = Weapons.DropTesla(prefab, new Vector3(-8.5f, 1f, 0f), new Vector3(8.5f, 1f, 0f));
+        Assert.Equal(euros - 80, PlayerMoney.GetEuros());
         grid.SelectObject(main.connectedLightning);
         grid.TrySellSelectedWeapon();
         Host.Step();
         Assert.True(main == null);
+        Assert.Equal(euros, PlayerMoney.GetEuros());
         Assert.Empty(grid.GetPlacedObjects());
     }
 

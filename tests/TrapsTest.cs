@@ -82,7 +82,9 @@ public class TrapsTest
         Host.Step();
         sensor.SendMessage("OnTriggerStay2D", Hit(RagdollPart.PartType.Breast));
         stake.transform.Find("stake 1/animation/fix_sensor").SendMessage("OnTriggerEnter2D", Hit(RagdollPart.PartType.Breast));
+        Host.Step(0.05f);
         Stop();
+        Assert.False(stake.transform.Find("stake 1/animation/stake").GetComponent<FixedJoint2D>().enabled);
         GUIManager.instance.StartGame();
         sensor.SendMessage("OnTriggerStay2D", Hit(RagdollPart.PartType.Breast));
         Assert.Equal(2, stake.GetComponentInChildren<Animator>().triggerHistory.Count);
@@ -135,5 +137,7 @@ public class TrapsTest
         Assert.Equal(SimpleProgressor.myRed, ringBar.color);
         ring.SetGreenBarColor();
         Assert.Equal(SimpleProgressor.myGreen, ringBar.color);
+        Stop();
+        Assert.Equal(1f, ringBar.material.GetFloat("_Fill"));
     }
 }
