@@ -278,6 +278,8 @@ public class BuildingGUI : MonoBehaviour
         needBlink = true;
       }
     }
+
+    m_bExplosives.transform.Find("avaible").GetComponent<Animator>().SetBool("new", needBlink);
   }
 
   public void ShowFiregunsBlink(bool onlyCheckCategoryButton = false)
@@ -300,6 +302,8 @@ public class BuildingGUI : MonoBehaviour
         needBlink = true;
       }
     }
+
+    m_bFireguns.transform.Find("avaible").GetComponent<Animator>().SetBool("new", needBlink);
   }
 
   public void ShowMeleeWeaponsBlink(bool onlyCheckCategoryButton = false)
@@ -324,6 +328,8 @@ public class BuildingGUI : MonoBehaviour
         needBlink = true;
       }
     }
+
+    m_bMeleeweapons.transform.Find("avaible").GetComponent<Animator>().SetBool("new", needBlink);
   }
 
   public void ShowOtherWeaponsBlink(bool onlyCheckCategoryButton = false)
@@ -348,6 +354,8 @@ public class BuildingGUI : MonoBehaviour
         needBlink = true;
       }
     }
+
+    m_bOther.transform.Find("avaible").GetComponent<Animator>().SetBool("new", needBlink);
   }
 
   public void ShowOther2WeaponsBlink(bool onlyCheckCategoryButton = false)

@@ -30,6 +30,9 @@ public class CircleProgressor : MonoBehaviour
     public void Update()
     {
         float percent = Mathf.Clamp01((float)m_currVal / (float)m_maxVal);
+        // A maximum of zero gives NaN, shown as an empty ring.
+        if (float.IsNaN(percent))
+            percent = 0f;
 
         // Refilling is skipped while the clamped fraction is unchanged.
         if (m_oldPercent == percent)

@@ -126,8 +126,9 @@ public class DragonMaterialChanger : MonoBehaviour {
 		m_renderer.material.SetColor (m_colorName, currentColor);
 		if(m_renderer.trailMaterial != null)
 		{
-			// The main color, with its RGB, is written to the trail too, not just its alpha.
-			m_renderer.trailMaterial.SetColor (m_colorName, currentColor);
+			Color trailColor = m_renderer.trailMaterial.GetColor (m_colorName);
+			trailColor.a = 0;
+			m_renderer.trailMaterial.SetColor (m_colorName, trailColor);
 		}
 	}
 }

@@ -71,6 +71,7 @@ public class FrostOnWall : MonoBehaviour {
 
 	public void DestroySpike()
 	{
+		m_parts.ForEach (x => { HoldOff (x); });
 		_DestroySpikeNow (false);
 	}
 
@@ -139,9 +140,9 @@ public class FrostOnWall : MonoBehaviour {
 		if (collision.tag == "Player") {
 			RagdollPart part = collision.GetComponent<RagdollPart> ();
 
-			// An exit can come after HoldOff has already zeroed the drag, and this check keeps
-			// drag from going negative.
-			if (part.GetComponent<Rigidbody2D> ().drag > 0)
+			// Only a part this spike holds loses the drag it added. An exit can come after HoldOff
+			// has already zeroed the drag, and this check keeps drag from going negative.
+			if (m_parts.Contains (part) && part.GetComponent<Rigidbody2D> ().drag > 0)
 				part.GetComponent<Rigidbody2D> ().drag -= 200;	
 		}
 	}

@@ -484,9 +484,11 @@ public class GUIManager : MonoBehaviour {
         if (m_tutorial == null)
         {
             // Creating with setStage false stops CreateTutorial from calling back into this
-            // method. CreateTutorial returns early in sandbox and mode 3, which leaves m_tutorial
-            // null here.
+            // method. CreateTutorial returns early in sandbox and mode 3, which have no tutorial
+            // to show.
             CreateTutorial(false);
+            if (m_tutorial == null)
+                return;
         }
 
 

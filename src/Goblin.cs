@@ -626,6 +626,11 @@ public class Goblin : MonoBehaviour
 
     private void OnDestroy()
     {
+        // A goblin that leaves while upside down no longer counts for Achievement185.
+        if (m_inAch)
+        {
+            Achievement185.Progress(-1);
+        }
         if (m_trail1 != null)
         {
             Destroy(m_trail1.gameObject);

@@ -20,7 +20,6 @@ public class GoblinChangeAngle : GoblinBaseState
 
     /// <summary>
     /// Order matters. Gravity change comes first, then landing once aligned, then jump or attack.
-    /// Later checks can still run after a state change in the same frame.
     /// </summary>
     public override void Update(Goblin goblin)
     {
@@ -38,11 +37,13 @@ public class GoblinChangeAngle : GoblinBaseState
         if(goblin.needJump)
         {
             goblin.ChangeState(GoblinState.JUMP);
+            return;
         }
         UpdateAngle(goblin);
         if (goblin.needAttack)
         {
             goblin.ChangeState(GoblinState.ATTACK);
+            return;
         }
 
 

@@ -46,6 +46,7 @@ public class Outline : MonoBehaviour {
 
 		if (weaponBase.GetOutlineObject() != null) {
 			weaponBase.ConfigOutline();
+			m_currentWeapon = weaponBase;
 
 			m_isShowed = true;
 			m_selectedObj.Clear();

@@ -41,7 +41,8 @@ public class SimpleProgressor : MonoBehaviour {
 	public void Update () { 
         float percent = (float)m_currVal / (float)m_maxVal;
 
-        if (percent < 0.0f)
+        // A maximum of zero gives NaN, shown as an empty bar.
+        if (percent < 0.0f || float.IsNaN(percent))
             percent = 0.0f;
 
         if (percent > 1.0f)

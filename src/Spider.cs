@@ -122,7 +122,7 @@ public class Spider : MonoBehaviour
                 m_runAudioSource.Stop();
                 m_anim.SetInteger("state", ATTACK);
                 // Leaves a target for the next one only when this part is fully webbed and another
-                // part still is not.
+                // live part still is not.
                 if (m_targetPart.inFullWeb && AnyPartsNotInWeb())
                 {
                     TrySelectNewPart();
@@ -206,6 +206,8 @@ public class Spider : MonoBehaviour
         if (m_targetPart == part)
         {
             m_targetPart = null;
+            m_targetReached = false;
+            m_canChangeParent = true;
         }
     }
 
@@ -261,7 +263,7 @@ public class Spider : MonoBehaviour
         bool result = false;
         foreach (RagdollPart part in m_partsInWeb)
         {
-            if (!part.inFullWeb)
+            if (!part.inFullWeb && !part.isDead)
             {
                 result = true;
             }

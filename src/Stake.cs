@@ -198,7 +198,7 @@ public class Stake : BaseWeapon {
             m_ragdoll.mainBody.rigidbody.position = new Vector2(m_ragdoll.mainBody.rigidbody.position.x, m_stakeImg.transform.position.y);
         }
         for (int i = 0; i < m_ragdollParts.Count; i++) {
-            m_ragdoll.mainBody.rigidbody.velocity = Vector2.zero;
+            m_ragdollParts[i].rigidbody.velocity = Vector2.zero;
         }
         #endregion
         m_animator.SetTrigger("attack");

@@ -347,6 +347,7 @@ public class TeleportationAnim : MonoBehaviour {
         // Switching direction or starting from idle restarts the timer at zero.
         if (m_currAnimTime == 0 || m_currType != "in") {
             m_currTeleport.animator.SetBool("in", true);
+            m_currTeleport.animator.SetBool("out", false);
             m_currAnimTime = 0;
             m_currType = "in";
         }
@@ -360,6 +361,7 @@ public class TeleportationAnim : MonoBehaviour {
     public void Out() {
         if (m_currAnimTime == 0 || m_currType != "out") {
             m_currTeleport.animator.SetBool("out", true);
+            m_currTeleport.animator.SetBool("in", false);
             m_currAnimTime = 0;
             m_currType = "out";
         }

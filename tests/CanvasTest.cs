@@ -88,6 +88,12 @@ public class CanvasTest
 
         gui.CreateTutorial();
         Assert.Equal(0, gui.transform.Find("tutorial_holder").childCount);
+
+        // A run left at the damage panel's tutorial step starts the sandbox with no tutorial.
+        GameSave.SetTutorialProgress2(6);
+        PlayerPrefs.Save();
+        gui = Restart(GameMode.MODE.CHALLANGE);
+        Assert.Equal(0, gui.transform.Find("tutorial_holder").childCount);
     }
 
     [Fact]

@@ -217,5 +217,17 @@ public class CreaturesTest
         Assert.Equal(3f, Progress<Achievement194>());
         Assert.Equal(0f, head.rigidbody.drag);
         Assert.NotNull(GameObject.Find("ice_shards(Clone)"));
+
+        // A part caught while a spike hides is let go when the hide animation removes the spike.
+        gui.GetIngameGUI().StopGame();
+        gui.StartGame();
+        Host.Step();
+        frost = UnityEngine.Object.FindObjectOfType<FrostOnWall>();
+        frost.StartDisappear();
+        Host.Step();
+        frost.SendMessage("OnTriggerEnter2D", head.GetComponent<Collider2D>());
+        Assert.Equal(200f, head.rigidbody.drag);
+        frost.DestroySpike();
+        Assert.Equal(0f, head.rigidbody.drag);
     }
 }

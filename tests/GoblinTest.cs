@@ -62,6 +62,25 @@ public class GoblinTest
     }
 
     [Fact]
+    public void AGoblinTurningOverASawAttacksThePartItTouchedAndDoesNotJump()
+    {
+        GUIManager gui = Scene.Load();
+        Weapons.Drop(Weapons.GoblinCannon(), new Vector3(-6f, -4.5f, 0f));
+        Transform saw = Weapons.Drop(Weapons.Saw(), new Vector3(0f, 4.5f, 0f)).transform.Find("physics");
+        saw.gameObject.AddComponent<CircleCollider2D>();
+        gui.StartGame();
+        Host.Steps(2);
+        Goblin goblin = Object.FindObjectOfType<Goblin>();
+        RagdollPart head = CreaturesTest.Part(RagdollPart.PartType.Head);
+        saw.position = head.transform.position - new Vector3(0f, 0.55f, 0f);
+        goblin.transform.position = head.transform.position;
+        goblin.ChangeState(GoblinState.CHANGE_ANGLE);
+        goblin.SendMessage("OnTriggerEnter2D", head.GetComponent<Collider2D>());
+        Host.Step();
+        Assert.Equal(GoblinState.ATTACK, State(goblin));
+    }
+
+    [Fact]
     public void GravityTurningUpDropsTheGoblinOntoTheCeilingUpsideDown()
     {
         Goblin goblin = Fire();
@@ -78,6 +97,12 @@ public class GoblinTest
         GravityManager.instance.SetGravityDirection(GravityDirection.DOWN);
         Host.Step();
         Assert.Equal(GoblinState.FALL_DOWN, State(goblin));
+
+        // Still upside down, it bites and disappears, and no longer counts.
+        goblin.SendMessage("OnTriggerEnter2D", CreaturesTest.Part(RagdollPart.PartType.Head).GetComponent<Collider2D>());
+        Host.Steps(90);
+        Assert.True(goblin == null);
+        Assert.Equal(0f, CreaturesTest.Progress<Achievement185>());
     }
 
     [Fact]
