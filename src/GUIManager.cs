@@ -367,7 +367,7 @@ public class GUIManager : MonoBehaviour {
                 }
 
                 // Modes 2 and 3 never get the upgrades button.
-                if (GameMode.GetGameMode() != 2 && GameMode.GetGameMode() != 3)
+                if (GameMode.GetGameMode() != GameMode.MODE.CHALLANGE && GameMode.GetGameMode() != GameMode.MODE.DESTROY)
                 {
                     m_upgradesButton.SetActive(true);
                 }
@@ -440,7 +440,7 @@ public class GUIManager : MonoBehaviour {
     /// </summary>
     public void CreateTutorial(bool setStage = true)
     {
-        if (GameMode.GetInSandbox() || GameMode.GetGameMode() == 3)
+        if (GameMode.GetInSandbox() || GameMode.GetGameMode() == GameMode.MODE.DESTROY)
         {
             return;
         }
@@ -450,9 +450,9 @@ public class GUIManager : MonoBehaviour {
             m_tutorial = Instantiate(m_tutorialPrefab_mobile, transform.Find("tutorial_holder").transform);
             m_tutorial.transform.localScale = new Vector3(1, 1, 1);
 
-            bool a = GameMode.IsDungeonMode();
-            m_tutorial.transform.Find("2/mine_lab").gameObject.SetActive(!a);
-            m_tutorial.transform.Find("2/mine_dungeon").gameObject.SetActive(a);
+            bool isDungeon = GameMode.IsDungeonMode();
+            m_tutorial.transform.Find("2/mine_lab").gameObject.SetActive(!isDungeon);
+            m_tutorial.transform.Find("2/mine_dungeon").gameObject.SetActive(isDungeon);
 
             m_tutorial.transform.localPosition = new Vector3(0, 0, 0);
 
@@ -709,13 +709,13 @@ public class GUIManager : MonoBehaviour {
     /// </summary>
     public void UpdateIcons()
     {
-        if(GameMode.GetGameMode() != 3)
+        if(GameMode.GetGameMode() != GameMode.MODE.DESTROY)
         {
             return;
         }
         if (m_iconHead != null)
         {
-            m_dirToPartBody = m_game.GetRagdoll().GetPartByType(1).transform.position - m_cam.transform.position;
+            m_dirToPartBody = m_game.GetRagdoll().GetPartByType((int)RagdollPart.PartType.Head).transform.position - m_cam.transform.position;
             m_iconHead.transform.localPosition = m_dirToPartBody.normalized * 4f * 100;
         }
     }
@@ -734,7 +734,7 @@ public class GUIManager : MonoBehaviour {
 
     public void CreateAndroidRateAppMenu()
     {
-        GameObject g = Instantiate(m_androidRate, transform);
-        g.transform.localPosition = new Vector3(0,-40,0);
+        GameObject rateMenu = Instantiate(m_androidRate, transform);
+        rateMenu.transform.localPosition = new Vector3(0,-40,0);
     }
 }

@@ -40,7 +40,7 @@ public class GridUI : MonoBehaviour {
 
         // Mode 3 uses entries 1 to the end; other modes use entries 0 to 2, so m_rect must hold at
         // least three rects.
-        if (GameMode.GetGameMode() == 3)
+        if (GameMode.GetGameMode() == GameMode.MODE.DESTROY)
         {
             start = 1;
         }

@@ -52,15 +52,15 @@ public class Poison : BaseWeapon
 
     protected override void Update()
     {
-        // Both checks are skipped while the state is 8.
-        if (m_attackEnded.IsEnded() && m_state != 8)
+        // Both checks are skipped while the weapon is hidden.
+        if (m_attackEnded.IsEnded() && m_state != STATE_HIDDEN)
         {
             m_attackEnded.Reset();
-            ChangeState(2);
+            ChangeState(STATE_RELOAD);
         }
         // The bullet is spawned here, when the trigger reports, not in OnShot. The bar is
         // refreshed after it, with the ammo left.
-        if (m_triger.NeedAttack() && m_state != 8)
+        if (m_triger.NeedAttack() && m_state != STATE_HIDDEN)
         {
             CreateBullet();
             m_progressor.SetVals(m_ammo, m_maxAmmo);
@@ -70,7 +70,7 @@ public class Poison : BaseWeapon
 
     private void CreateBullet()
     {
-        GameObject obj = (GameObject)Instantiate(m_bullet, m_shotPos.transform.position, new Quaternion());
+        GameObject obj = Instantiate(m_bullet, m_shotPos.transform.position, new Quaternion());
         obj.GetComponent<AcidBullet>().Init(gameObject, m_damage);
         obj.name = "acid";
         Rigidbody2D rig = obj.GetComponent<Rigidbody2D>();

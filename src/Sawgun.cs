@@ -56,7 +56,7 @@ public class Sawgun : BaseWeapon
     protected override void Attack(RagdollPart _part, float distance)
     {
         m_ragdollToAttack = _part;
-        ChangeState(2);
+        ChangeState(STATE_RELOAD);
 
         m_mainAnim.SetTrigger("attack");
         m_railsAnim.SetTrigger("attack");
@@ -109,7 +109,7 @@ public class Sawgun : BaseWeapon
 
     private void CreateSuriken()
     {
-        GameObject obj = (GameObject)Instantiate(m_suriken);
+        GameObject obj = Instantiate(m_suriken);
         obj.GetComponent<Suriken>().Init(m_lvl);
         obj.name = "suriken";
         // Spawned 0.8 units along the weapon's local x axis.
@@ -143,7 +143,7 @@ public class Sawgun : BaseWeapon
         else
         {
             base.Attack(_part, 0);
-            ChangeState(2);
+            ChangeState(STATE_RELOAD);
             // Runs after base.Attack. Together with the decrement in UpdateEndAttack, the net
             // change for a hit is whatever base.Attack does.
             m_ammo++;

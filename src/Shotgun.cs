@@ -80,7 +80,7 @@ public class Shotgun : BaseWeapon
     {
         m_partToDamage = _part;
         m_animator.SetBool("attack", true);
-        ChangeState(2);
+        ChangeState(STATE_RELOAD);
 
         Vector3 normal = m_lastAim;
 
@@ -94,7 +94,7 @@ public class Shotgun : BaseWeapon
     private void DealDamage()
     {
         base.Attack(m_partToDamage, 0);
-        ChangeState(2);
+        ChangeState(STATE_RELOAD);
         m_progressor.SetVals(m_ammo, m_maxAmmo);
 
         CreateSleeves();
@@ -163,7 +163,7 @@ public class Shotgun : BaseWeapon
 
     private void CreateShootAnim()
     {
-        GameObject obj = (GameObject)Instantiate(m_shoot);
+        GameObject obj = Instantiate(m_shoot);
         // Muzzle point 1.3 units ahead and 0.1 up in the weapon's local frame.
         obj.transform.position = m_weaponObj.transform.TransformPoint(new Vector3(1.3f, 0.1f, 0));
         m_arrShootAnim.Add(obj.GetComponent<ParticleSystem>());
@@ -179,7 +179,7 @@ public class Shotgun : BaseWeapon
 
     private void CreateSleeves()
     {
-        GameObject obj = (GameObject)Instantiate(m_sleevePref);
+        GameObject obj = Instantiate(m_sleevePref);
         // Evicts the oldest before adding, so the list never exceeds 50. The new sleeve is already
         // instantiated at this point.
         if (m_arrSleeves.Count == m_maxCountOfSleeves)
