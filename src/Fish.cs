@@ -15,7 +15,7 @@ public class Fish : CachedTransform
     private int m_ammoMax;
 
     Vector2 m_localPos = new Vector2();
-    Vector2 m_poolTopLeftPoint = (Vector2)new Vector3();
+    Vector2 m_poolTopLeftPoint = new Vector2();
     Vector2 m_poolSize = new Vector2();
     Vector2 m_targetPoint = new Vector2();
     float m_offsetWater = 0.9f;

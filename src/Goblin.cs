@@ -351,7 +351,7 @@ public class Goblin : MonoBehaviour
             {
                 // The m_disappearPS null check makes sure the puff spawns only once while the 0.4
                 // s tail runs.
-                m_disappearPS = Instantiate(m_disappearPref) as GameObject;
+                m_disappearPS = Instantiate(m_disappearPref);
                 m_disappearPS.transform.position = transform.position;
 
                 if (Game.state == "fatality")

@@ -213,9 +213,7 @@ public class Saw : MovableByPath
     private bool Clockwise()
     {
         // Negative angular speed is clockwise in Unity 2D.
-        bool clockwise = m_rotationSpeed < 0;
-
-        return clockwise;
+        return m_rotationSpeed < 0;
     }
 
     public override void SetProgressorColorMoreAmmo()

@@ -105,7 +105,7 @@ public class Tesla : BaseWeapon
 
 	public void CreateLighting()
 	{
-		m_lighting = Instantiate(m_lightingPrefab) as GameObject;
+		m_lighting = Instantiate(m_lightingPrefab);
 		m_lighting.transform.parent = this.transform;
 
 		Vector3 a = transform.Find("radius_renderer").localPosition;

@@ -17,9 +17,9 @@ public class TotalAchievementsProgress : MonoBehaviour {
         float prc = 0f;
         if(!GameMode.IsDungeonMode())
         {
-            int labAchNum = (int)GameSave.GetCompletedLabAchievementNum();   
+            int labAchNum = GameSave.GetCompletedLabAchievementNum();   
             // The bar fraction is the completed count over the mode's total: 59/118 gives 0.5.
-            prc =  (float)labAchNum / (float)118;
+            prc =  (float)labAchNum / 118f;
             GameSave.OpenSteamAchievement(2,labAchNum,60,false);
             GameSave.OpenSteamAchievement(3,labAchNum,118,false);
             // The completion event fires only when the caller asks, so plain refreshes do not
@@ -31,8 +31,8 @@ public class TotalAchievementsProgress : MonoBehaviour {
         }
         else
         {
-            int dungeonAchNum = (int)GameSave.GetCompletedDungeonAchievementNum();
-            prc = (float)dungeonAchNum / (float)98;
+            int dungeonAchNum = GameSave.GetCompletedDungeonAchievementNum();
+            prc = (float)dungeonAchNum / 98f;
             GameSave.OpenSteamAchievement(57,dungeonAchNum,48,false);
             GameSave.OpenSteamAchievement(58,dungeonAchNum,98,false);
             if(dungeonAchNum == 98 && createCompletedMgs)
