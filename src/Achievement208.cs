@@ -42,8 +42,8 @@ public class Achievement208 : BaseAchievement
 				m_time += Time.deltaTime;
 				// After 10 seconds of contact this adds 1, reaching the target of 2; 5 seconds
 				// gives 1.5.
-				float num = m_time / MAX_TIME;
-				m_curProgress += num;
+				float timePart = m_time / MAX_TIME;
+				m_curProgress += timePart;
 			}
 			else
 			{

@@ -51,8 +51,8 @@ public class GoblinChangeAngle : GoblinBaseState
         // returns the result that decides the extra push.
         goblin.CheckCollisionWithWall();
 
-        bool temp = goblin.CheckCollisionWithWall();
-        if (temp)
+        bool hitBlock = goblin.CheckCollisionWithWall();
+        if (hitBlock)
         {
             Vector2 vec = goblin.direction * goblin.speedOnFloor;
             // Half the running force, in the new direction, pushes the goblin away from the block.
@@ -81,9 +81,9 @@ public class GoblinChangeAngle : GoblinBaseState
             return;
         }
         Vector3 down = Physics2D.gravity.normalized;
-        Vector3 x = goblin.transform.right;
-        x *= goblin.transform.localScale.x;
-        Vector3 pos = -goblin.transform.up;
+        Vector3 facing = goblin.transform.right;
+        facing *= goblin.transform.localScale.x;
+        Vector3 goblinDown = -goblin.transform.up;
         Vector3 dir = Vector3.zero;
 
         if(down.y < 0)
@@ -114,17 +114,17 @@ public class GoblinChangeAngle : GoblinBaseState
         dir.Normalize();
         Debug.DrawLine(goblin.transform.position, goblin.transform.position + dir, Color.cyan);
 
-        Debug.DrawLine(goblin.transform.position, goblin.transform.position + pos, Color.blue);
-        Debug.DrawLine(goblin.transform.position, goblin.transform.position + x, Color.black);
+        Debug.DrawLine(goblin.transform.position, goblin.transform.position + goblinDown, Color.blue);
+        Debug.DrawLine(goblin.transform.position, goblin.transform.position + facing, Color.black);
 
-        Vector3 direction = x - pos;
+        Vector3 direction = facing - goblinDown;
         
 
-        Debug.DrawLine(goblin.transform.position + pos, goblin.transform.position + pos + direction, Color.red);
+        Debug.DrawLine(goblin.transform.position + goblinDown, goblin.transform.position + goblinDown + direction, Color.red);
         float mag = direction.magnitude;
         // Each frame turns only 20% of the way toward the target, which smooths the rotation.
         direction = direction.normalized * (mag * 0.2f);
-        Debug.DrawLine(goblin.transform.position + pos, goblin.transform.position + pos + direction);
+        Debug.DrawLine(goblin.transform.position + goblinDown, goblin.transform.position + goblinDown + direction);
 
         // Within 5 degrees of gravity, it snaps to the exact run direction and allows landing.
         if (Vector3.Angle(down, -goblin.transform.up) <= 5f)
@@ -134,6 +134,6 @@ public class GoblinChangeAngle : GoblinBaseState
             return;
         }
 
-        goblin.transform.right = (goblin.transform.position + x + direction - goblin.transform.position).normalized * goblin.transform.localScale.x;
+        goblin.transform.right = (goblin.transform.position + facing + direction - goblin.transform.position).normalized * goblin.transform.localScale.x;
     }
 }

@@ -4,20 +4,20 @@ using UnityEngine;
 public class RagdollNumber : MonoBehaviour
 {
     TextMesh m_text;
-    Renderer m_r;
+    Renderer m_renderer;
 
     private void Awake()
     {
-        m_r = GetComponent<Renderer>();
-        // Defaults until UpdateLayer is called; Awake runs before any caller can reach m_r.
-        m_r.sortingOrder = 6;
-        m_r.sortingLayerName = "Ragdoll";
+        m_renderer = GetComponent<Renderer>();
+        // Defaults until UpdateLayer is called; Awake runs before any caller can reach m_renderer.
+        m_renderer.sortingOrder = 6;
+        m_renderer.sortingLayerName = "Ragdoll";
     }
 
-    public void UpdateLayer(string name, int id)
+    public void UpdateLayer(string name, int order)
     {
-        m_r.sortingOrder = id;
-        m_r.sortingLayerName = name;
+        m_renderer.sortingOrder = order;
+        m_renderer.sortingLayerName = name;
     }
 
     public void UpdateNumber(int n)

@@ -33,8 +33,8 @@ public class RuneIcon : MonoBehaviour
     private void Start()
     {
         // This object's own SpriteRenderer is hidden at start and must exist, or this throws.
-        var r = GetComponent<SpriteRenderer>();
-        r.enabled = false;
+        var spriteRenderer = GetComponent<SpriteRenderer>();
+        spriteRenderer.enabled = false;
     }
 
     public void SelectRune(BaseWeapon weapon, int id)

@@ -79,13 +79,13 @@ public class SawPhysics : MonoBehaviour
             {
                 // Fraction of ammo used. E.g. ammo 6 of 8 gives 0.25, and times 4 sprites gives
                 // index 1. The 0.99 cap keeps an empty saw at the last index, not past it.
-                float id2 = 1.0f - (float)m_saw.m_ammo / (float)m_saw.m_maxAmmo;
-                if (id2 >= 1.0f)
+                float baseId = 1.0f - (float)m_saw.m_ammo / (float)m_saw.m_maxAmmo;
+                if (baseId >= 1.0f)
                 {
-                    id2 = 0.99f;
+                    baseId = 0.99f;
                 }
-                id2 *= m_baseBloodList.Count;
-                m_baseBloodSprite.sprite = m_baseBloodList[(int)id2];
+                baseId *= m_baseBloodList.Count;
+                m_baseBloodSprite.sprite = m_baseBloodList[(int)baseId];
             }
            
             m_saw.ChangeState(2);

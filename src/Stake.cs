@@ -326,8 +326,8 @@ public class Stake : BaseWeapon {
 
         m_stakeImg.SetActive(true);
         // Picks one of two stake sprite sets (upper bound is exclusive).
-        int perc = UnityEngine.Random.Range(0, 2);
-        m_bloodList = new List<Sprite>(SkinManager.instance.skin.GetStakeSprites(perc));
+        int type = UnityEngine.Random.Range(0, 2);
+        m_bloodList = new List<Sprite>(SkinManager.instance.skin.GetStakeSprites(type));
     }
 
     void OnDestroy() {
