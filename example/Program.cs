@@ -28,7 +28,7 @@ public static class Program
         AchievementsRun.Run();
         CreaturesRun.Run();
         WeaponsRun.Run();
-        WeaponsRun2.Run();
+        SawPortalsWebRun.Run();
         return 0;
     }
 

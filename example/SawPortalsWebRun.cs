@@ -5,7 +5,7 @@ using UnityEngine;
 /// Runs the saw on its path, the portals and the spider web through a round in the lab scene,
 /// loaded afresh, with the host delivering the collisions, triggers and animation events.
 /// </summary>
-public static class WeaponsRun2
+public static class SawPortalsWebRun
 {
     public static void Run()
     {
