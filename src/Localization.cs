@@ -22,11 +22,6 @@ public class Localization
 
     public event Action OnChangeLang;
 
-    public Language currentLanguage
-    {
-        get { return m_language; }
-    }
-
     private static Localization m_instance = null;
 
     private Language m_language = Language.ENGLISH;

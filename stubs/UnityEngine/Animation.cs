@@ -33,12 +33,7 @@ namespace UnityEngine
             triggerHistory.Add(name);
         }
 
-        public void ResetTrigger(string name) => m_triggers.Remove(name);
-
-        /// <summary>True when SetTrigger was called for the name and not reset since.</summary>
-        public bool IsTriggerSet(string name) => m_triggers.Contains(name);
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => currentState = stateName;
         public void CrossFade(string stateName, float normalizedTransitionDuration) => currentState = stateName;
-        public void Rebind() { }
     }
 }

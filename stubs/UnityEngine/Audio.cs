@@ -33,7 +33,6 @@ namespace UnityEngine
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float time { get; set; }
 
@@ -75,7 +74,6 @@ namespace UnityEngine
         }
 
         public void Pause() => m_paused = true;
-        public void UnPause() => m_paused = false;
         public void PlayOneShot(AudioClip clip) => played.Add(clip);
         public void PlayOneShot(AudioClip clip, float volumeScale) => played.Add(clip);
     }

@@ -67,19 +67,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>True for a prefab and every object under it.</summary>
-        public bool isPrefab
-        {
-            get
-            {
-                for (Transform t = m_transform; t is not null; t = t.m_parent)
-                {
-                    if (t.m_gameObject.m_prefabRoot) return true;
-                }
-                return false;
-            }
-        }
-
         bool IsHeld
         {
             get
@@ -285,14 +272,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Scene.objects.FindAll(go => go.m_live && go.tag == tag).ToArray();
         #endregion
     }
 }

@@ -41,7 +41,6 @@ namespace UnityEngine
             }
             Loop.Advance();
             Scene.ProcessDestroys();
-            Input.EndFrame();
             Scene.behaviours.RemoveAll(b => b.m_destroyed);
         }
 
@@ -120,9 +119,7 @@ namespace UnityEngine
     {
         const float DefaultDelta = 1f / 60f;
         internal static double s_time;
-        static double s_unscaledTime;
         public static float time => (float)s_time;
-        public static float unscaledTime => (float)s_unscaledTime;
         public static float deltaTime { get; private set; } = DefaultDelta;
         public static float fixedDeltaTime { get; set; } = DefaultDelta;
         public static float unscaledDeltaTime { get; private set; } = DefaultDelta;
@@ -135,14 +132,12 @@ namespace UnityEngine
             deltaTime = dt * timeScale;
             fixedDeltaTime = dt;
             s_time += deltaTime;
-            s_unscaledTime += dt;
             frameCount++;
         }
 
         internal static void Reset()
         {
             s_time = 0;
-            s_unscaledTime = 0;
             deltaTime = fixedDeltaTime = unscaledDeltaTime = DefaultDelta;
             timeScale = 1f;
             frameCount = 0;
@@ -307,7 +302,6 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string method;
             public double due;
-            public float repeat;
             public int frame;
         }
 
@@ -408,14 +402,7 @@ namespace UnityEngine
                 }
                 if (!inv.owner.m_gameObject.m_live || Time.frameCount <= inv.frame || Time.s_time + Epsilon < inv.due || !s_invokes.Contains(inv))
                     continue;
-                if (inv.repeat > 0f)
-                {
-                    inv.due += inv.repeat;
-                }
-                else
-                {
-                    s_invokes.Remove(inv);
-                }
+                s_invokes.Remove(inv);
                 Messages.Call(inv.owner, inv.method);
             }
         }
@@ -436,9 +423,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time)
         {
-            s_invokes.Add(new Invocation { owner = owner, method = method, due = Time.s_time + time, repeat = repeat, frame = Time.frameCount });
+            s_invokes.Add(new Invocation { owner = owner, method = method, due = Time.s_time + time, frame = Time.frameCount });
         }
 
         static bool Matches(Invocation i, MonoBehaviour owner, string method) => ReferenceEquals(i.owner, owner) && (method is null || i.method == method);

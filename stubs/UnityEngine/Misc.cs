@@ -29,45 +29,6 @@ namespace UnityEngine
         public SpaceAttribute(float height) => this.height = height;
     }
 
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public sealed class TooltipAttribute : Attribute
-    {
-        public readonly string tooltip;
-        public TooltipAttribute(string tooltip) => this.tooltip = tooltip;
-    }
-
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public sealed class RangeAttribute : Attribute
-    {
-        public readonly float min;
-        public readonly float max;
-
-        public RangeAttribute(float min, float max)
-        {
-            this.min = min;
-            this.max = max;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public sealed class TextAreaAttribute : Attribute
-    {
-        public readonly int minLines;
-        public readonly int maxLines;
-        public TextAreaAttribute() : this(3, 3) { }
-
-        public TextAreaAttribute(int minLines, int maxLines)
-        {
-            this.minLines = minLines;
-            this.maxLines = maxLines;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public sealed class HideInInspector : Attribute
-    {
-    }
-
     /// <summary>AddComponent adds the listed components first when they are missing.</summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
@@ -88,22 +49,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteInEditMode : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
-    public sealed class ContextMenu : Attribute
-    {
-        public readonly string menuItem;
-        public ContextMenu(string itemName) => menuItem = itemName;
-    }
     #endregion
 
     #region Yield instructions
@@ -120,11 +65,6 @@ namespace UnityEngine
 
     /// <summary>Resumes after the current frame's updates.</summary>
     public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    /// <summary>Resumes on the next frame.</summary>
-    public sealed class WaitForFixedUpdate : YieldInstruction
     {
     }
 
@@ -149,71 +89,20 @@ namespace UnityEngine
         static void Write(string level, object message) => Console.Error.WriteLine("[Debug] " + level + (message is null ? "Null" : message.ToString()));
         public static void Log(object message) => Write("", message);
         public static void Log(object message, Object context) => Write("", message);
-        public static void LogFormat(string format, params object[] args) => Write("", string.Format(CultureInfo.InvariantCulture, format, args));
         public static void LogWarning(object message) => Write("Warning: ", message);
         public static void LogWarning(object message, Object context) => Write("Warning: ", message);
         public static void LogError(object message) => Write("Error: ", message);
         public static void LogError(object message, Object context) => Write("Error: ", message);
-        public static void LogException(Exception exception) => Write("Exception: ", exception);
         public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f, bool depthTest = true) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f, bool depthTest = true) { }
     }
 
-    public enum KeyCode
-    {
-        None = 0,
-        Backspace = 8,
-        Tab = 9,
-        Return = 13,
-        Escape = 27,
-        Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Delete = 127,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        RightShift = 303, LeftShift, RightControl, LeftControl,
-        Mouse0 = 323, Mouse1, Mouse2
-    }
-
-    /// <summary>Input state the host sets (SetKey, SetMouseButton, SetAxis, mousePosition).</summary>
+    /// <summary>Input state the host sets (mousePosition).</summary>
     public static class Input
     {
-        static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> s_up = new HashSet<KeyCode>();
-        static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
         public static Vector3 mousePosition { get; set; }
-
-        /// <summary>Presses or releases a key; GetKeyDown/GetKeyUp report it until the end of the next frame.</summary>
-        public static void SetKey(KeyCode key, bool pressed)
-        {
-            if (pressed && s_held.Add(key)) s_down.Add(key);
-            if (!pressed && s_held.Remove(key)) s_up.Add(key);
-        }
-
-        public static void SetMouseButton(int button, bool pressed) => SetKey(KeyCode.Mouse0 + button, pressed);
-        public static void SetAxis(string axisName, float value) => s_axes[axisName] = value;
-        public static bool anyKey => s_held.Count > 0;
-        public static bool GetKey(KeyCode key) => s_held.Contains(key);
-        public static bool GetKeyDown(KeyCode key) => s_down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => s_up.Contains(key);
-        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
-        public static float GetAxis(string axisName) => s_axes.TryGetValue(axisName, out float v) ? v : 0f;
-        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
-
-        internal static void EndFrame()
-        {
-            s_down.Clear();
-            s_up.Clear();
-        }
 
         internal static void Reset()
         {
-            s_held.Clear();
-            EndFrame();
-            s_axes.Clear();
             mousePosition = Vector3.zero;
         }
     }
@@ -246,11 +135,7 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "unity-standin");
-        public static string dataPath { get; set; } = AppContext.BaseDirectory;
-        public static int targetFrameRate { get; set; } = -1;
         public static bool quitRequested { get; set; }
-        public static bool isMobilePlatform => platform == RuntimePlatform.IPhonePlayer || platform == RuntimePlatform.Android;
-        public static bool isEditor => false;
         public static bool isPlaying => true;
         public static void Quit() => quitRequested = true;
     }
@@ -346,8 +231,5 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Values[key] = value;
         public static void SetFloat(string key, float value) => Values[key] = value;
         public static void SetString(string key, string value) => Values[key] = value ?? "";
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) => Values.Remove(key);
-        public static void DeleteAll() => Values.Clear();
     }
 }

@@ -61,7 +61,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => m_enabled && m_gameObject is not null && m_gameObject.m_live;
         internal virtual void OnEnabledChanged() { }
     }
 
@@ -126,8 +125,6 @@ namespace UnityEngine
             }
         }
 
-        public static void print(object message) => Debug.Log(message);
-
         #region Coroutines and Invoke
         /// <summary>Runs the routine's first step now; the loop resumes it on later frames.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -148,8 +145,7 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine) => Loop.Stop(this, routine);
         public void StopAllCoroutines() => Loop.StopAll(this);
-        public void Invoke(string methodName, float time) => Loop.AddInvoke(this, methodName, time, -1f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Loop.AddInvoke(this, methodName, time, repeatRate);
+        public void Invoke(string methodName, float time) => Loop.AddInvoke(this, methodName, time);
         public void CancelInvoke() => Loop.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => Loop.CancelInvoke(this, methodName);
         public bool IsInvoking() => Loop.IsInvoking(this, null);

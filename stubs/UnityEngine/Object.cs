@@ -20,7 +20,6 @@ namespace UnityEngine
         internal bool m_pendingDestroy;
         internal bool m_dontDestroyOnLoad;
         public virtual string name { get => m_name; set => m_name = value; }
-        public int GetInstanceID() => m_instanceId;
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         #region Equality (a destroyed object is null)
@@ -53,11 +52,6 @@ namespace UnityEngine
             if (obj is null || obj.m_destroyed) return;
             if (t <= 0f) MarkPending(obj);
             Scene.destroys.Add(new PendingDestroy { obj = obj, due = Time.s_time + Math.Max(0f, t) });
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj is not null) Scene.DestroyNow(obj);
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -211,7 +205,6 @@ namespace UnityEngine
         {
             if (value is null) return null;
             if (value is Object o) return map.TryGetValue(o, out object copy) ? copy : o;
-            if (value is Events.UnityEventBase e) return e.Copy();
             Type type = value.GetType();
             if (value is Array array)
             {

@@ -33,7 +33,6 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = -1;
         public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
         public static bool queriesHitTriggers { get; set; } = true;
 
@@ -124,9 +123,7 @@ namespace UnityEngine
         public Vector2 velocity { get; set; }
         public float angularVelocity { get; set; }
         public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
         public float mass { get; set; } = 1f;
-        public float gravityScale { get; set; } = 1f;
         public RigidbodyType2D bodyType { get; set; }
         public RigidbodyConstraints2D constraints { get; set; }
         public bool simulated { get; set; } = true;
@@ -135,12 +132,6 @@ namespace UnityEngine
         {
             get => bodyType == RigidbodyType2D.Kinematic;
             set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic;
-        }
-
-        public bool freezeRotation
-        {
-            get => (constraints & RigidbodyConstraints2D.FreezeRotation) != 0;
-            set => constraints = value ? constraints | RigidbodyConstraints2D.FreezeRotation : constraints & ~RigidbodyConstraints2D.FreezeRotation;
         }
 
         /// <summary>The transform's position.</summary>
@@ -159,19 +150,7 @@ namespace UnityEngine
             velocity += dv;
         }
 
-        public void AddForceAtPosition(Vector2 force, Vector2 position, ForceMode2D mode = ForceMode2D.Force) => AddForce(force, mode);
-
-        public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force)
-        {
-            if (bodyType == RigidbodyType2D.Dynamic && !freezeRotation)
-                angularVelocity += torque / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
-        }
-
         public void MovePosition(Vector2 position) => this.position = position;
-        public void MoveRotation(float angle) => rotation = angle;
-        public void Sleep() { }
-        public void WakeUp() { }
-        public bool IsSleeping() => false;
     }
 
     /// <summary>A 2D shape; bounds are its local shape through the transform.</summary>
@@ -213,12 +192,6 @@ namespace UnityEngine
         public override Bounds bounds => BoxBounds(size);
     }
 
-    public class CapsuleCollider2D : Collider2D
-    {
-        public Vector2 size { get; set; } = new Vector2(0.5f, 1f);
-        public override Bounds bounds => BoxBounds(size);
-    }
-
     public class CircleCollider2D : Collider2D
     {
         public float radius { get; set; } = 0.5f;
@@ -251,7 +224,6 @@ namespace UnityEngine
 
         public Collider2D collider { get; }
         public Collider2D otherCollider { get; }
-        public Vector2 relativeVelocity { get; set; }
         public GameObject gameObject => collider is null ? null : collider.gameObject;
         public Transform transform => collider is null ? null : collider.transform;
         public Rigidbody2D rigidbody => collider is null ? null : collider.attachedRigidbody;
@@ -260,15 +232,11 @@ namespace UnityEngine
     public class Joint2D : Behaviour
     {
         public Rigidbody2D connectedBody { get; set; }
-        public bool enableCollision { get; set; }
-        public float breakForce { get; set; } = Mathf.Infinity;
     }
 
     public class AnchoredJoint2D : Joint2D
     {
         public Vector2 anchor { get; set; }
-        public Vector2 connectedAnchor { get; set; }
-        public bool autoConfigureConnectedAnchor { get; set; } = true;
     }
 
     public class HingeJoint2D : AnchoredJoint2D
@@ -277,20 +245,5 @@ namespace UnityEngine
 
     public class FixedJoint2D : AnchoredJoint2D
     {
-        public float dampingRatio { get; set; }
-        public float frequency { get; set; }
-    }
-
-    public class SpringJoint2D : AnchoredJoint2D
-    {
-        public float distance { get; set; } = 1f;
-        public float frequency { get; set; } = 1f;
-        public float dampingRatio { get; set; }
-    }
-
-    public class DistanceJoint2D : AnchoredJoint2D
-    {
-        public float distance { get; set; } = 1f;
-        public bool maxDistanceOnly { get; set; }
     }
 }

@@ -25,7 +25,6 @@ namespace UnityEngine
 
         T Get<T>(string name, T missing) => m_values.TryGetValue(name, out object v) && v is T t ? t : missing;
 
-        public bool HasProperty(string name) => m_values.ContainsKey(name);
         public void SetFloat(string name, float value) => m_values[name] = value;
         public float GetFloat(string name) => Get(name, 0f);
         public void SetInt(string name, int value) => m_values[name] = value;
@@ -36,8 +35,6 @@ namespace UnityEngine
         public Color GetColor(string name) => Get(name, Color.white);
         public void SetFloatArray(string name, float[] values) => m_values[name] = values is null ? null : (float[])values.Clone();
         public float[] GetFloatArray(string name) => Get<float[]>(name, null);
-        public void SetVector(string name, Vector4 value) => m_values[name] = value;
-        public Vector4 GetVector(string name) => Get(name, Vector4.zero);
     }
 
     /// <summary>Anything drawn; keeps sorting and materials.</summary>
@@ -48,7 +45,6 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
-        public int sortingLayerID { get; set; }
 
         /// <summary>This renderer's own copy of the shared material (a default one when there is none), made on first use.</summary>
         public Material material
@@ -84,15 +80,12 @@ namespace UnityEngine
     /// <summary>An image asset; only a name here.</summary>
     public class Sprite : Object
     {
-        public static Sprite Create(string name) => new Sprite { name = name };
     }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
 
     public class MeshRenderer : Renderer
@@ -102,7 +95,6 @@ namespace UnityEngine
     public class TrailRenderer : Renderer
     {
         public float time { get; set; } = 5f;
-        public bool emitting { get; set; } = true;
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
         public void Clear() { }
@@ -114,9 +106,6 @@ namespace UnityEngine
 
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
-        public bool useWorldSpace { get; set; } = true;
         public int positionCount { get => m_positions.Length; set => Array.Resize(ref m_positions, Math.Max(0, value)); }
         public void SetPosition(int index, Vector3 position) => m_positions[index] = position;
         public Vector3 GetPosition(int index) => m_positions[index];
@@ -142,23 +131,6 @@ namespace UnityEngine
             uv = new Vector2[0];
             colors = new Color[0];
         }
-
-        public void RecalculateBounds()
-        {
-            if (vertices.Length == 0)
-            {
-                bounds = new Bounds();
-                return;
-            }
-            var b = new Bounds(vertices[0], Vector3.zero);
-            foreach (Vector3 v in vertices)
-            {
-                b.Encapsulate(v);
-            }
-            bounds = b;
-        }
-
-        public void RecalculateNormals() { }
     }
 
     public class MeshFilter : Component
@@ -167,7 +139,6 @@ namespace UnityEngine
 
         /// <summary>Creates an empty Mesh when there is none.</summary>
         public Mesh mesh { get => m_mesh ??= new Mesh(); set => m_mesh = value; }
-        public Mesh sharedMesh { get => m_mesh; set => m_mesh = value; }
     }
 
     public class TextMesh : Component
@@ -189,9 +160,7 @@ namespace UnityEngine
         public float time { get; set; }
         public int particleCount { get; set; }
         public bool isPlaying => m_playing && !m_paused;
-        public bool isPaused => m_paused;
         public bool isStopped => !m_playing && !m_paused;
-        public bool isEmitting => isPlaying;
 
         internal override void OnLiveChanged(bool live)
         {
@@ -236,8 +205,6 @@ namespace UnityEngine
             }
         }
 
-        public void Emit(int count) => particleCount += count;
-
         /// <summary>The player loop's tick: a playing system's time runs on; one that does not loop stops at its duration.</summary>
         internal void Tick(float deltaTime)
         {
@@ -249,21 +216,6 @@ namespace UnityEngine
         }
     }
 
-    public class Texture : Object
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-    }
-
-    public class RenderTexture : Texture
-    {
-        public RenderTexture(int width, int height, int depth)
-        {
-            this.width = width;
-            this.height = height;
-        }
-    }
-
     /// <summary>An orthographic camera: Render only counts; screen mapping is plain and linear.</summary>
     public class Camera : Behaviour
     {
@@ -271,10 +223,6 @@ namespace UnityEngine
 
         public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
-        public Color backgroundColor { get; set; } = Color.black;
-        public int cullingMask { get; set; } = -1;
-        public RenderTexture targetTexture { get; set; }
-        public float depth { get; set; }
         public int renderCount;
         public float aspect { get => m_aspect ?? (float)Screen.width / Screen.height; set => m_aspect = value; }
         public int pixelWidth => Screen.width;
@@ -335,7 +283,5 @@ namespace UnityEngine
             info = new CharacterInfo { index = ch, advance = (int)Math.Round(size / 2.0) };
             return true;
         }
-
-        public void RequestCharactersInTexture(string characters, int size = 0) { }
     }
 }

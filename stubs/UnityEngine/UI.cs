@@ -1,44 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): plain state holders and the player loop; no rendering, sound or physics.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction();
-
-    public abstract class UnityEventBase
-    {
-        /// <summary>A copy with its own listener list (used by Instantiate).</summary>
-        internal abstract UnityEventBase Copy();
-    }
-
-    /// <summary>A list of listeners called by Invoke.</summary>
-    public class UnityEvent : UnityEventBase
-    {
-        List<UnityAction> m_listeners = new List<UnityAction>();
-
-        public int listenerCount => m_listeners.Count;
-        public void AddListener(UnityAction call) => m_listeners.Add(call);
-        public void RemoveListener(UnityAction call) => m_listeners.Remove(call);
-        public void RemoveAllListeners() => m_listeners.Clear();
-
-        public void Invoke()
-        {
-            foreach (UnityAction call in m_listeners.ToArray())
-            {
-                call();
-            }
-        }
-
-        internal override UnityEventBase Copy()
-        {
-            var copy = (UnityEvent)MemberwiseClone();
-            copy.m_listeners = new List<UnityAction>(m_listeners);
-            return copy;
-        }
-    }
-}
 
 namespace UnityEngine.EventSystems
 {
@@ -63,7 +25,6 @@ namespace UnityEngine.EventSystems
         }
 
         public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
-        public bool IsPointerOverGameObject() => false;
     }
 }
 
@@ -77,19 +38,14 @@ namespace UnityEngine.UI
         /// <summary>How many times SetMaterialDirty was called.</summary>
         public int materialDirtyCount;
         public Color color { get; set; } = Color.white;
-        public bool raycastTarget { get; set; } = true;
-        public RectTransform rectTransform => transform as RectTransform;
 
         /// <summary>Creates a default Material when there is none.</summary>
         public virtual Material material { get => m_material ??= new Material(); set => m_material = value; }
         public virtual void SetMaterialDirty() => materialDirtyCount++;
-        public virtual void SetVerticesDirty() { }
-        public virtual void SetAllDirty() => SetMaterialDirty();
     }
 
     public class MaskableGraphic : Graphic
     {
-        public bool maskable { get; set; } = true;
     }
 
     public class Text : MaskableGraphic
@@ -103,18 +59,13 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        float m_fillAmount = 1f;
 
         public Sprite sprite { get; set; }
-        public bool preserveAspect { get; set; }
-        public float fillAmount { get => m_fillAmount; set => m_fillAmount = Mathf.Clamp01(value); }
-        public void SetNativeSize() { }
     }
 
     public class Selectable : MonoBehaviour
     {
         public bool interactable { get; set; } = true;
-        public virtual void OnPointerEnter(PointerEventData eventData) { }
         public virtual void OnPointerExit(PointerEventData eventData) { }
 
         public virtual void Select()
@@ -125,25 +76,5 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-    }
-
-    public class Slider : Selectable
-    {
-        float m_value;
-
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1f;
-        public float value { get => m_value; set => m_value = Mathf.Clamp(value, minValue, maxValue); }
-
-        public float normalizedValue
-        {
-            get { return Mathf.InverseLerp(minValue, maxValue, m_value); }
-            set { this.value = Mathf.Lerp(minValue, maxValue, value); }
-        }
     }
 }
